@@ -1,0 +1,8 @@
+namespace CustomizingInstaller.DataContracts
+{
+    public class ReportEntry
+    {
+        public bool Overwrite;
+        public string FilePath;
+    }
+}

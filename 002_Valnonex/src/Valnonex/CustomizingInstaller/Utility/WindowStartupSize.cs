@@ -1,0 +1,8 @@
+namespace Valnonex.CustomizingInstaller.Utility
+{
+    public enum WindowStartupSize
+    {
+        Collapsed = default,
+        Expanded,
+    };
+}

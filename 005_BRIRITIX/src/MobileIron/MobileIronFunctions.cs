@@ -1,0 +1,472 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Json;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Web;
+
+namespace BRIRITIX.MobileIron
+{
+    public class MobileIronFunctions
+    {
+        #region Read Values from Json File
+
+        public static String ReadJsonByNameAndValue(JsonReqObj JSONFile)
+        {
+            GlobalConfig.InitializeConfig();
+            JsonReqObj reqResponse = new JsonReqObj();
+            string TestString = "";
+            foreach (var dynEntry in JSONFile.HttpReqResponseBody)
+            {
+                TestString = TestString + "{";
+                foreach (var entry in JSONFile.HttpReqResponseBody[dynEntry.Key])
+                {
+                    string KeyName = entry.Key;
+                    if (JSONFile.HttpReqResponseBody.ContainsKey(entry.Key))
+                    {
+                        string KeyName2 = entry.Value["name"].ToString();
+                        string KeyName3 = string.Empty;
+                        if (entry.Value["value"] == null)
+                            KeyName3 = "\"\"";
+                        else
+                            KeyName3 = entry.Value["value"].ToString();
+                        TestString = TestString + @KeyName2 + ":" + @KeyName3 + ",";
+                    }
+                }
+                TestString = TestString.Substring(0, TestString.Length - 1);
+            }
+            TestString = TestString + "}";
+            return TestString;
+        }
+
+        public static MobileDevice ReadDeviceDetailData(JsonReqObj JSONFile)
+        {
+            MobileDevice mobileDevice = new MobileDevice();
+            string TestString = ReadJsonByNameAndValue(JSONFile).ToString().Replace("user.uuid", "uuid_user").Replace("common.uuid", "uuid_common").Replace("ios.uuid", "uuid_ios");
+            TestString = TestString.Replace("common.", "");
+            TestString = TestString.Replace("ios.", "");
+            TestString = TestString.Replace("user.", "");
+            TestString = TestString.Replace(" ", "_");
+            try
+            {
+                mobileDevice = JsonConvert.DeserializeObject<MobileDevice>(TestString);
+            }
+            catch (Exception ErrorMessage)
+            {
+                ErrorLog.WriteToLog(ErrorMessage + "\r\n" + TestString, 3);
+            }
+            return mobileDevice;
+        }
+
+        public static string ReadAllDeviceData(JsonReqObj JSONFile)
+        {
+            string TestString = String.Empty;
+            TestString = TestString + @"Total Count:" + JSONFile.HttpReqResponseBody["totalCount"]?.ToString() + "\r\n" + "\r\n";
+
+            JsonObject ObjLabels = (JsonObject)JSONFile.HttpReqResponseBody["devices"]["device"];
+
+            MobileDevice mobileDevice = new MobileDevice();
+            foreach (var item in ObjLabels.Keys)
+            {
+                mobileDevice = JsonConvert.DeserializeObject<MobileDevice>(ObjLabels.ToString());
+            }
+            foreach (var dynEntry in JSONFile.HttpReqResponseBody)
+            {
+                TestString = TestString + @dynEntry.Key + ":" + @JSONFile.HttpReqResponseBody[dynEntry.Key]?.ToString() + "\r\n";
+            }
+            return TestString;
+        }
+
+        public static JsonReqObj GetDeviceDetailData(String Server, int Port, String User, String Password, Guid UUID, int AdminSpaceID)
+        {
+            if (AdminSpaceID == 0) { AdminSpaceID = 1; }
+            string URLParameters = @"/api/v2/devices/" + UUID + "/details?adminDeviceSpaceId=" + AdminSpaceID;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "GET");
+        }
+
+        public static JsonReqObj GetAllDevicesByState(String Server, int Port, String User, String Password, string State)
+        {
+            string URLParameters = @"/api/v1/dm/devices?status=" + State;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "GET");
+        }
+
+        public static JsonReqObj GetAllDeviceSpaces(String Server, int Port, String User, String Password, int AdminSpaceID)
+        {
+            if (AdminSpaceID == 0) { AdminSpaceID = 1; }
+            string URLParameters = @"/api/v2/device_spaces?adminDeviceSpaceId=" + AdminSpaceID;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "GET");
+        }
+
+
+        public static JsonReqObj GetAllDeviceLabels(String Server, int Port, String User, String Password, int AdminSpaceID, Guid DeviceUUID)
+        {
+            if (AdminSpaceID == 0) { AdminSpaceID = 1; }
+            string URLParameters = @"/api/v1/dm/labels/devices/" + DeviceUUID + "?adminDeviceSpaceId=" + AdminSpaceID;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "GET");
+        }
+        
+        public static JsonReqObj GetAllAdminSpaceLabels(String Server, int Port, String User, String Password, int AdminSpaceID)
+        {
+            if (AdminSpaceID == 0) { AdminSpaceID = 1; }
+            string URLParameters = @"/api/v2/labels/label_summary?adminDeviceSpaceId=" + AdminSpaceID;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "GET");
+        }
+
+        #endregion
+
+        public static JsonReqObj GetJsonResponse(String Server, int Port, String User, String Password, String URLParameters = "", String RequestMethod = "GET")
+        {
+            JsonReqObj reqResponse = new JsonReqObj();
+            string baseURL = "https://" + Server + URLParameters;
+
+
+            string Credentials = User + ":" + Password; //Username and Password of Mobile Iron Server
+            Credentials = Convert.ToBase64String(Encoding.Default.GetBytes(Credentials));
+            HttpWebRequest webRequest;
+            webRequest = WebRequest.Create(new System.Uri(baseURL)) as HttpWebRequest;
+            webRequest.Headers["Authorization"] = "Basic " + Credentials;
+            webRequest.ContentType = "application/json; charset=utf-8";
+            webRequest.Method = RequestMethod;
+            try
+            {
+
+                using (var httpResponse = webRequest.GetResponse() as HttpWebResponse)
+                {
+                    reqResponse.StatusDescription = httpResponse.StatusDescription.ToString();
+                    reqResponse.StatusCode = Convert.ToInt32(httpResponse.StatusCode);
+                    if (httpResponse.StatusCode != HttpStatusCode.OK)
+                        throw new Exception(String.Format(
+                        "Server error (HTTP {0}: {1}).",
+                        httpResponse.StatusCode,
+                        httpResponse.StatusDescription));
+                    var results = System.Json.JsonValue.Parse(new StreamReader(httpResponse.GetResponseStream()).ReadToEnd());
+                    reqResponse.HttpReqResponseBody = (JsonObject)results;
+                    return reqResponse;
+                }
+            }
+            catch (System.Exception fehler)
+            {
+                ErrorLog.WriteToLog(fehler.ToString(), 3);
+                reqResponse.StatusDescription = fehler.ToString() + baseURL;
+                return reqResponse;
+            }
+        }
+
+        public static HttpReqObj GetHttpResponse(String Server, int Port, String User, String Password, String URLParameters = "", String RequestMethod = "GET")
+        {
+            HttpReqObj reqResponse = new HttpReqObj();
+            string baseURL = "https://" + Server + URLParameters;
+
+            string Credentials = User + ":" + Password; //Username and Password of Mobile Iron Server
+            Credentials = Convert.ToBase64String(Encoding.Default.GetBytes(Credentials));
+            try
+            {
+                HttpWebRequest webRequest;
+                webRequest = WebRequest.Create(new System.Uri(baseURL)) as HttpWebRequest;
+                webRequest.Headers["Authorization"] = "Basic " + Credentials;
+                webRequest.ContentType = "application/json; charset=utf-8";
+                webRequest.Method = RequestMethod;
+                webRequest.Timeout = 120000; //2Min
+                try
+                {
+                    using (var httpResponse = webRequest.GetResponse() as HttpWebResponse)
+                    {
+                        reqResponse.StatusDescription = httpResponse.StatusDescription.ToString();
+                        reqResponse.StatusCode = Convert.ToInt32(httpResponse.StatusCode);
+                        if (httpResponse.StatusCode != HttpStatusCode.OK)
+                            throw new Exception(String.Format(
+                            "Server error (HTTP {0}: {1}).",
+                            httpResponse.StatusCode,
+                            httpResponse.StatusDescription));
+                        StreamReader readStream = new StreamReader(httpResponse.GetResponseStream());
+                        reqResponse.HttpReqResponseBody = readStream.ReadToEnd();
+                        return reqResponse;
+                    }
+                }
+                catch (System.Exception fehler)
+                {
+                    ErrorLog.WriteToLog(fehler.ToString(), 3);
+                    ErrorLog.WriteToLog(baseURL,1);
+                    ErrorLog.WriteToLog(User,1);
+                    reqResponse.StatusDescription = fehler.ToString() + baseURL;
+                    return reqResponse;
+                }
+            }
+            catch (System.Exception fehler2)
+            {
+                ErrorLog.WriteToLog(fehler2.ToString(), 3);
+                ErrorLog.WriteToLog(baseURL, 1);
+                reqResponse.StatusDescription = fehler2.ToString() + baseURL;
+                return reqResponse;
+            }
+        }
+
+        public static Boolean SaveHttpReqObjToFile(string SaveToPath, HttpReqObj HttpObj)
+        {
+            using (StreamWriter objWrite = new StreamWriter(SaveToPath))
+            {
+                try
+                {
+                    objWrite.WriteLine(HttpObj.HttpReqResponseBody);
+                }
+                catch (System.Exception PProblem)
+                {
+                    ErrorLog.WriteToLog(PProblem.ToString(), 1);
+                    Thread.Sleep(3000); 
+                    objWrite.WriteLine(HttpObj.HttpReqResponseBody);
+                }
+            }
+            if (File.Exists(SaveToPath))
+                return true;
+            else
+                return false;
+        }
+
+        #region Read Values from Generated Import File
+
+        public static JsonReqObj GetDeviceAppInventory(String Server, int Port, String User, String Password, Guid DeviceUUID, int AdminSpaceID = 1)
+        {
+            if (AdminSpaceID == 0) { AdminSpaceID = 1; }
+            string URLParameters = @"/api/v2/devices/appinventory" + "?adminDeviceSpaceId=" + AdminSpaceID.ToString() + "&deviceUuids=" + DeviceUUID;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "GET");
+        }
+
+        public static String ReadAllAdminSpaceLabelsData(JsonReqObj JSONFile, Guid MobileIronSiteConfigurationID)
+        {
+            string TestString = String.Empty;
+            try
+            {
+                MobileIronLabel MobileIronLabel = new MobileIronLabel();
+                //this is a collection of JsonValue objects
+                JsonArray labels = (JsonArray)JSONFile.HttpReqResponseBody["results"];
+                foreach (JsonValue label in labels)
+                {
+                    //label is a JsonValue, so we cast it to JsonObject
+                    JsonObject labelObject = (JsonObject)label;
+                    MobileIronLabel = JsonConvert.DeserializeObject<MobileIronLabel>(labelObject.ToString());
+                    TestString = TestString + MobileIronSiteConfigurationID.ToString() + ";";
+                    TestString = TestString + @MobileIronLabel.id + ";";
+                    TestString = TestString + @MobileIronLabel.name + ";";
+                    TestString = TestString + @MobileIronLabel.description + ";";
+                    TestString = TestString + @MobileIronLabel.isStatic + ";";
+                    TestString = TestString + @MobileIronLabel.criteria + ";";
+                    TestString = TestString + @MobileIronLabel.deviceCount + ";";
+                    TestString = TestString + @MobileIronLabel.deviceSpaceId + ";";
+
+                    TestString = TestString + "\r\n";
+                }
+            }
+            catch (Exception ErrorMessage)
+            {
+                ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
+            }
+            return TestString;
+        }
+
+        public static string ReadAllDeviceSpacesData(JsonReqObj JSONFile, Guid MobileIronSiteConfigurationID)
+        {
+            string TestString = String.Empty;
+            try
+            {
+                MobileIronDeviceSpace MobileIronDeviceSpace = new MobileIronDeviceSpace();
+                //this is a collection of JsonValue objects
+                JsonArray deviceSpaceIds = (JsonArray)JSONFile.HttpReqResponseBody["results"];
+                foreach (JsonValue deviceSpaceId in deviceSpaceIds)
+                {
+                    //deviceSpaceId is a JsonValue, so we cast it to JsonObject
+                    JsonObject deviceSpaceIdObject = (JsonObject)deviceSpaceId;
+                    MobileIronDeviceSpace = JsonConvert.DeserializeObject<MobileIronDeviceSpace>(deviceSpaceIdObject.ToString());
+                    TestString = TestString + MobileIronSiteConfigurationID.ToString() + ";";
+                    TestString = TestString + @MobileIronDeviceSpace.id + ";";
+                    TestString = TestString + @MobileIronDeviceSpace.name + ";";
+                    TestString = TestString + @"/" + MobileIronDeviceSpace.id + "/;";
+
+                    TestString = TestString + @MobileIronDeviceSpace.priority + ";";
+                    TestString = TestString + @MobileIronDeviceSpace.status + ";";
+                    TestString = TestString + @MobileIronDeviceSpace.criteria + ";";
+                    TestString = TestString + @MobileIronDeviceSpace.deviceCount + ";";
+                    TestString = TestString + @MobileIronDeviceSpace.admins + ";";
+
+                    TestString = TestString + "\r\n";
+                }
+            }
+            catch (Exception ErrorMessage)
+            {
+                ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
+            }
+            return TestString;
+        }
+
+        public static String ReadAllDeviceLabelsData(JsonReqObj JSONFile, Guid MobileIronSiteConfigurationID, Guid DeviceUUID)
+        {
+            String TestString = String.Empty;
+            try
+            {
+                MobileIronLabel MobileIronLabel = new MobileIronLabel();
+                JsonArray labels = (JsonArray)JSONFile.HttpReqResponseBody["labels"]["label"];
+                foreach (JsonValue label in labels)
+                {
+                    JsonObject labelObject = (JsonObject)label;
+                    MobileIronLabel = JsonConvert.DeserializeObject<MobileIronLabel>(labelObject.ToString().Replace("@",""));
+                    TestString = TestString + MobileIronSiteConfigurationID.ToString() + ";";
+                    TestString = TestString + DeviceUUID.ToString() + ";";
+
+                    TestString = TestString + @MobileIronLabel.id + ";";
+                    TestString = TestString + CustomDate.Now("dt");
+                    TestString = TestString + "\r\n";
+                }
+            }
+            catch (Exception ErrorMessage)
+            {
+                ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
+            }
+            return TestString;
+        }
+
+        public static string ReadDeviceAppInventoryData(JsonReqObj JSONFile)
+        {
+            string TestString = String.Empty;
+            try
+            {
+                JsonArray apps = new JsonArray();
+                string Message = string.Empty;
+                try
+                {
+
+                    apps = (JsonArray)JSONFile.HttpReqResponseBody["results"][0]["appInventory"];
+                    Message = JSONFile.HttpReqResponseBody["messages"][0]["type"].ToString();
+                }
+                catch (KeyNotFoundException ErrorMessage)
+                {
+                    ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
+                }
+
+                if (Message == "\"Info\"")
+                {
+                    MobileApplication MobileApplication = new MobileApplication();
+                    //this is a collection of JsonValue objects
+                    foreach (JsonValue app in apps)
+                    {
+                        //app is a JsonValue, so we cast it to JsonObject
+                        JsonObject appObject = (JsonObject)app;
+                        MobileApplication = JsonConvert.DeserializeObject<MobileApplication>(appObject.ToString());
+                        try
+                        {
+                            TestString = TestString + JSONFile.HttpReqResponseBody["results"][0]["deviceUuid"].ToString().Replace("\"", "") + ";";
+                            TestString = TestString + CustomDate.Now("dt") + ";";
+
+                            String[] splitString = CustomString.String_split(MobileApplication.identifier, new string[] { "." });
+                            MobileApplication.name = splitString[splitString.Length - 1];
+
+                            TestString = TestString + MobileApplication.name + ";";
+
+                            TestString = TestString + MobileApplication.identifier + ";";
+
+                            MobileApplication.manufacturer = CustomString.String_split(MobileApplication.identifier, new string[] { "." })[1];
+                            TestString = TestString + MobileApplication.manufacturer + ";";
+                            TestString = TestString + MobileApplication.version + ";";
+
+                            switch (MobileApplication.platformType)
+                            {
+                                case "I":
+                                    TestString = TestString + "ioS" + ";";
+                                    break;
+                                case "A":
+                                    TestString = TestString + "Android" + ";";
+                                    break;
+                                case "M":
+                                    TestString = TestString + "Windows Phone" + ";";
+                                    break;
+                                case "E":
+                                    TestString = TestString + "Windows 10 and Windows 8.1" + ";";
+                                    break;
+                                case "Q":
+                                    TestString = TestString + "Web Application" + ";";
+                                    break;
+                            }
+
+                            TestString = TestString + MobileApplication.status + ";";
+                            TestString = TestString + MobileApplication.vpnname;
+                            TestString = TestString + "\r\n";
+                        }
+                        catch (KeyNotFoundException ErrorMessage)
+                        {
+                            ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
+                        }
+                    }
+                }
+                else
+                {
+                    ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["type"].ToString(), 1);
+                    ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["messageKey"].ToString(), 1);
+                    ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["localizedMessage"].ToString(), 1);
+                }
+            }
+            catch (Exception ErrorMessage)
+            {
+                ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
+            }
+            return TestString;
+        }
+
+        #endregion
+
+        #region Device Action
+
+        public static String ReplaceBadPattern(String TheString)
+        {
+            Regex isValid = new Regex("^\\d{1} d\\d{2}\\d{2}T\\d{2}:\\d{2}:\\d{2}");
+            if (isValid.IsMatch(TheString))
+            {
+                TheString = TheString.Substring(0, 18);
+                TheString = TheString.Replace("T", " ");
+            }
+            return TheString;
+        }
+
+        public static HttpReqObj GetAllFieldFiles(String Server, int Port, String User, String Password, int AdminSpaceID = 1, String State = "")
+        {
+            if (AdminSpaceID == 0) { AdminSpaceID = 1; }
+            String URLParameters = @"/api/v2/devices?adminDeviceSpaceId=" + AdminSpaceID + "&fieldGroups=" + HttpUtility.UrlEncode("USER,COMMON,ANDROID,IOS,WINDOWS_PHONE") + "&query=" + "&fields=*";
+            
+            if (State != null && State.Trim() != "")
+            {
+                URLParameters = URLParameters + @"&status=" + State;
+            }
+            HttpReqObj httpResponse = new HttpReqObj();
+            try
+            {
+                httpResponse = GetHttpResponse(Server, Port, User, Password, URLParameters, "POST");
+            }
+            catch (Exception ErrorMessage)
+            {
+                ErrorLog.WriteToLog(ErrorMessage.ToString(), 3);
+                ErrorLog.WriteToLog(URLParameters, 1);
+            } 
+            return httpResponse;
+        }
+
+        public static JsonReqObj DeviceWipe(String Server, int Port, String User, String Password, Guid DeviceUUID)
+        {
+            String URLParameters = @"/api/v1/dm/devices/wipe/" + DeviceUUID + "?Reason=Device%20stolen";
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "PUT");
+        }
+
+        public static JsonReqObj DeviceLock(String Server, int Port, String User, String Password, Guid DeviceUUID)
+        {
+            String URLParameters = @"/api/v1/dm/devices/lock/" + DeviceUUID + "?Reason=User%20lost%20device";
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "PUT");
+        }
+
+        public static JsonReqObj DeviceManipulateLabel(String Server, int Port, String User, String Password, Guid DeviceUUID, String LabelName, String LabelAction)
+        {
+            String URLParameters = @"/api/v1/dm/labels/" + LabelName + "/" + DeviceUUID + "?action=" + LabelAction;
+            return GetJsonResponse(Server, Port, User, Password, URLParameters, "PUT");
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valnonex.UEMConsole.Common.Models.Enums
+{
+    public enum Language
+    {
+        EngUS,
+        EngUK,
+        De
+    }
+}

@@ -1,0 +1,10 @@
+namespace Valnonex.UEMConsole.Common.Models.Enums
+{
+    using System.ComponentModel;
+
+    public enum ModelType
+    {
+        [Description("EmpirumAssignmentGroup")]
+        EmpirumAssignmentGroup
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using update4u.SPS.DataLayer;
+
+namespace Valnonex.UEMConsole.Common.Services.ServiceStore
+{
+    public static class ServiceStoreASQLQueryExecutor
+    {
+        public static IEnumerable<T> Execute<T>(ServiceStoreASQLQueryContainer<T> container)
+        {
+            var classId = SPSDataEngineSchemaReader.ClassGetIDFromName(container.BaseClass);
+            var rowResult = FragmentRequestBase.SimpleLoad(classId, container.ColumnClause, container.WhereClause);
+            var mappedItems = container.MapRows(rowResult.Rows);
+            return mappedItems;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Valnonex.UEMConsole.Contracts.Models.Enums.Empirum
+{
+    public enum EmpirumRolloutStartMode
+    {
+        Immediatly = 1,
+        SetRolloutStart = 2
+    }
+}

@@ -1,0 +1,9 @@
+namespace Valnonex.UEMConsole.Contracts.Models.OperationsResults
+{
+    public enum OperationResultStatus
+    {
+        Success,
+        Warning,
+        Error
+    }
+}

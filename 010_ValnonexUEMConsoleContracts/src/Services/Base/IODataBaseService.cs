@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Web.OData.Query;
+
+namespace Valnonex.UEMConsole.Contracts.Services.Base
+{
+    public interface IODataBaseService<T>
+    {
+        IEnumerable<T> Get(ODataQueryOptions<T> odataQueryOptions);
+    }
+}

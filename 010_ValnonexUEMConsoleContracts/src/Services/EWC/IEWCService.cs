@@ -1,0 +1,7 @@
+namespace Valnonex.UEMConsole.Contracts.Services.EWC
+{
+    public interface IEWCService
+    {
+        string GetDeviceLogPath(string deviceObjId);
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Http;
+using Valnonex.Hosting.Contracts;
+using Valnonex.UEMConsole.BizLogic.Services.Actions.UEM;
+using Valnonex.UEMConsole.Contracts.Models.Actions;
+using Valnonex.UEMConsole.Service.Models;
+using Valnonex.Services.Description.Contracts;
+
+namespace Valnonex.UEMConsole.Service.Controllers
+{
+    [RoutePrefix("api/UEMAssignmentGroupsActions")]
+    public class UEMAssignmentGroupsActionsController : UEMActionsBaseController
+    {
+        public UEMAssignmentGroupsActionsController(IDependencyResolver resolver) 
+            : base(new UEMGroupsActionsProvider(resolver))
+        {
+        }
+
+        [HttpPost]
+        [Route("{actionName}")]
+        public override IEnumerable<AsyncOperationResult> ActionsEndPoint(
+            string actionName,
+            [FromBody]ItemIdsContainer<Guid> actionModel
+            )
+        {
+            return base.ActionsEndPoint(actionName, actionModel);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valnonex.UEMConsole.Service.Models.Silverback
+{
+    public class SilverbackDeviceType
+    {
+        public string DeviceType { get; set; }
+    }
+}
