@@ -8,6 +8,7 @@ namespace BRIRITIX
         public static void SetLogFile()
         {
             SPSConfig.ReadSPSConfigData();
+            GlobalConfig.M42InstallationDirectory = SPSConfig.M42InstallationDirectory;
 
             GlobalConfig.LogFilePath = GlobalConfig.M42InstallationDirectory + @"Logs\BRIRITIX.Workflow.Activities.log";
         }

@@ -1,5 +1,5 @@
 // Stand-in for the workflow host (System.Activities is not served by any registry here).
-// Only what the activities call: CodeActivity, InArgument/OutArgument, CodeActivityContext,
+// Only what the activities call: CodeActivity, NativeActivity, InArgument/OutArgument, their contexts,
 // RequiredArgumentAttribute, and WorkflowInvoker.Invoke, which runs one activity as a host would.
 using System.Collections.Generic;
 using System.Linq;
@@ -41,15 +41,23 @@ namespace System.Activities
 
     public sealed class CodeActivityContext : ActivityContext { }
 
+    public sealed class NativeActivityContext : ActivityContext { }
+
     public abstract class Activity
     {
-        internal abstract void Run(CodeActivityContext context);
+        internal abstract void Run();
     }
 
     public abstract class CodeActivity : Activity
     {
         protected abstract void Execute(CodeActivityContext context);
-        internal override void Run(CodeActivityContext context) => Execute(context);
+        internal override void Run() => Execute(new CodeActivityContext());
+    }
+
+    public abstract class NativeActivity : Activity
+    {
+        protected abstract void Execute(NativeActivityContext context);
+        internal override void Run() => Execute(new NativeActivityContext());
     }
 
     public static class WorkflowInvoker
@@ -70,7 +78,7 @@ namespace System.Activities
                 if (isIn && arg.Value == null && p.IsDefined(typeof(RequiredArgumentAttribute)))
                     throw new ArgumentException("Value for a required activity argument '" + p.Name + "' was not supplied.");
             }
-            activity.Run(new CodeActivityContext());
+            activity.Run();
             return props.Where(p => p.PropertyType.GetGenericTypeDefinition() == typeof(OutArgument<>))
                 .ToDictionary(p => p.Name, p => ((Argument)p.GetValue(activity)).Value);
         }

@@ -24,6 +24,14 @@ namespace BRIRITIX.MobileIron
         remove
     };
 
+    // Log levels of ErrorLog.WriteToLog
+    public enum ADAPConstEnum
+    {
+        Info = 1,
+        Warn = 2,
+        Error = 3
+    };
+
     public class ErrorLog
     {
         public static void SetLogFile()

@@ -17,16 +17,16 @@ namespace BRIRITIX.MobileIron
 
         public static String ReadJsonByNameAndValue(JsonReqObj JSONFile)
         {
-            GlobalConfig.InitializeConfig();
+            if (!GlobalConfig.ConfigIsInitialized) GlobalConfig.InitializeConfig();
             JsonReqObj reqResponse = new JsonReqObj();
             string TestString = "";
             foreach (var dynEntry in JSONFile.HttpReqResponseBody)
             {
                 TestString = TestString + "{";
-                foreach (var entry in JSONFile.HttpReqResponseBody[dynEntry.Key])
+                foreach (var entry in (JsonObject)JSONFile.HttpReqResponseBody[dynEntry.Key])
                 {
                     string KeyName = entry.Key;
-                    if (JSONFile.HttpReqResponseBody.ContainsKey(entry.Key))
+                    if (entry.Value.ContainsKey("name"))
                     {
                         string KeyName2 = entry.Value["name"].ToString();
                         string KeyName3 = string.Empty;
