@@ -1,0 +1,60 @@
+// Stand-in for the platform's data engine (update4u.SPS.DataLayer), which cannot be had here.
+// A fragment request reads its rows from data/<fragment>.xml (a DataSet with inline schema) in the
+// folder named by the appSetting "SPSDataDirectory" (default: data/ beside the program), keeps the
+// rows that match Where (DataTable.Select syntax) and sorts them by the given order.
+// Schema meta information comes from data/SchemaMetaInfo.xml in the same folder.
+using System;
+using System.Configuration;
+using System.Data;
+using System.IO;
+using System.Linq;
+
+namespace update4u.SPS.DataLayer
+{
+    public enum ColumnSelectOption
+    {
+        SelectOption
+    }
+
+    public class FragmentRequestBase
+    {
+        readonly string _fragment;
+        readonly string[] _order;
+
+        public FragmentRequestBase(string fragment, ColumnSelectOption option, string columns, int pageSize, int pageNumber, string[] order)
+        {
+            _fragment = fragment;
+            _order = order ?? new string[0];
+        }
+
+        public string Where { get; set; }
+
+        public DataSet DataSet { get; set; }
+
+        internal static string DataDirectory =>
+            ConfigurationManager.AppSettings["SPSDataDirectory"] ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+
+        public void Load()
+        {
+            var source = new DataSet();
+            source.ReadXml(Path.Combine(DataDirectory, _fragment + ".xml"), XmlReadMode.ReadSchema);
+            var table = source.Tables[0];
+            var sort = string.Join(", ", Enumerable.Range(0, _order.Length / 2).Select(i => _order[2 * i] + " " + _order[2 * i + 1]));
+            var result = table.Clone();
+            foreach (var row in table.Select(Where, sort)) result.ImportRow(row);
+            DataSet = new DataSet();
+            DataSet.Tables.Add(result);
+        }
+    }
+
+    public static class SPSDataEngineSchemaReader
+    {
+        public static string ClassGetMetaInfo(string className, string key)
+        {
+            var info = new DataSet();
+            info.ReadXml(Path.Combine(FragmentRequestBase.DataDirectory, "SchemaMetaInfo.xml"));
+            var row = info.Tables[0].Select($"Class = '{className.Replace("'", "''")}' AND Key = '{key.Replace("'", "''")}'").FirstOrDefault();
+            return row?["Value"] as string;
+        }
+    }
+}
