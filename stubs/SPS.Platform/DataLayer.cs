@@ -2,7 +2,8 @@
 // A fragment request reads its rows from data/<fragment>.xml (a DataSet with inline schema) in the
 // folder named by the appSetting "SPSDataDirectory" (default: data/ beside the program), keeps the
 // rows that match Where (DataTable.Select syntax) and sorts them by the given order.
-// Schema meta information comes from data/SchemaMetaInfo.xml in the same folder.
+// SimpleLoad reads data/<class name>.xml the same way. Schema meta information (class ids among it)
+// comes from data/SchemaMetaInfo.xml in the same folder.
 using System;
 using System.Configuration;
 using System.Data;
@@ -36,25 +37,42 @@ namespace update4u.SPS.DataLayer
 
         public void Load()
         {
-            var source = new DataSet();
-            source.ReadXml(Path.Combine(DataDirectory, _fragment + ".xml"), XmlReadMode.ReadSchema);
-            var table = source.Tables[0];
             var sort = string.Join(", ", Enumerable.Range(0, _order.Length / 2).Select(i => _order[2 * i] + " " + _order[2 * i + 1]));
-            var result = table.Clone();
-            foreach (var row in table.Select(Where, sort)) result.ImportRow(row);
             DataSet = new DataSet();
-            DataSet.Tables.Add(result);
+            DataSet.Tables.Add(Read(_fragment, Where, sort));
+        }
+
+        public static DataTable SimpleLoad(Guid classId, string columns, string where) =>
+            Read(SPSDataEngineSchemaReader.ClassGetNameFromID(classId), where, null);
+
+        static DataTable Read(string name, string where, string sort)
+        {
+            var source = new DataSet();
+            source.ReadXml(Path.Combine(DataDirectory, name + ".xml"), XmlReadMode.ReadSchema);
+            var table = source.Tables[0];
+            var result = table.Clone();
+            foreach (var row in table.Select(where, sort)) result.ImportRow(row);
+            return result;
         }
     }
 
     public static class SPSDataEngineSchemaReader
     {
-        public static string ClassGetMetaInfo(string className, string key)
+        static DataRow[] Find(string filter)
         {
             var info = new DataSet();
             info.ReadXml(Path.Combine(FragmentRequestBase.DataDirectory, "SchemaMetaInfo.xml"));
-            var row = info.Tables[0].Select($"Class = '{className.Replace("'", "''")}' AND Key = '{key.Replace("'", "''")}'").FirstOrDefault();
-            return row?["Value"] as string;
+            return info.Tables[0].Select(filter);
         }
+
+        static string Quote(string value) => "'" + value.Replace("'", "''") + "'";
+
+        public static string ClassGetMetaInfo(string className, string key) =>
+            Find($"Class = {Quote(className)} AND Key = {Quote(key)}").FirstOrDefault()?["Value"] as string;
+
+        public static Guid ClassGetIDFromName(string className) => new Guid(ClassGetMetaInfo(className, "ID"));
+
+        public static string ClassGetNameFromID(Guid classId) =>
+            Find($"Key = 'ID' AND Value = {Quote(classId.ToString())}").Single()["Class"] as string;
     }
 }
