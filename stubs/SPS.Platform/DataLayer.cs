@@ -45,7 +45,7 @@ namespace update4u.SPS.DataLayer
         public static DataTable SimpleLoad(Guid classId, string columns, string where) =>
             Read(SPSDataEngineSchemaReader.ClassGetNameFromID(classId), where, null);
 
-        static DataTable Read(string name, string where, string sort)
+        internal static DataTable Read(string name, string where, string sort)
         {
             var source = new DataSet();
             source.ReadXml(Path.Combine(DataDirectory, name + ".xml"), XmlReadMode.ReadSchema);
@@ -72,7 +72,32 @@ namespace update4u.SPS.DataLayer
 
         public static Guid ClassGetIDFromName(string className) => new Guid(ClassGetMetaInfo(className, "ID"));
 
+        public static Guid TypeGetIDFromName(string typeName) => new Guid(ClassGetMetaInfo(typeName, "TypeID"));
+
+        internal static string TypeGetNameFromID(Guid typeId) =>
+            Find($"Key = 'TypeID' AND Value = {Quote(typeId.ToString())}").Single()["Class"] as string;
+
         public static string ClassGetNameFromID(Guid classId) =>
             Find($"Key = 'ID' AND Value = {Quote(classId.ToString())}").Single()["Class"] as string;
+    }
+}
+
+namespace update4u.SPS.DataLayer
+{
+    // One object of a type, read from data/<type name>.xml by its ID.
+    public class SPSObject
+    {
+        public SPSObject(DataRow row) { Row = row; }
+
+        public DataRow Row { get; }
+    }
+
+    public static class ObjectRequest
+    {
+        public static SPSObject GetSPSObject(Guid typeId, Guid objectId)
+        {
+            var rows = FragmentRequestBase.Read(SPSDataEngineSchemaReader.TypeGetNameFromID(typeId), $"ID = '{objectId}'", null).Rows;
+            return rows.Count == 0 ? null : new SPSObject(rows[0]);
+        }
     }
 }

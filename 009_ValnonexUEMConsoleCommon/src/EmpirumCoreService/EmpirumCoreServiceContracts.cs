@@ -11,6 +11,15 @@ namespace Valnonex.UEMConsole.Common.EmpirumCoreService
     }
 
     [DataContract(Namespace = "http://valnonex.com")]
+    public class CoreObject { }
+
+    [DataContract(Namespace = "http://valnonex.com")]
+    public class CoreObjectFilter { }
+
+    [DataContract(Namespace = "http://valnonex.com")]
+    public class DistributionOption { }
+
+    [DataContract(Namespace = "http://valnonex.com")]
     public class CoreResponse
     {
         [DataMember] public FailedObject[] FailedObjects { get; set; } = new FailedObject[0];

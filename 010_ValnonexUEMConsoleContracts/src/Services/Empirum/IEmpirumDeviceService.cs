@@ -1,7 +1,6 @@
 using Valnonex.UEMConsole.Contracts.Models.OperationsResults;
 using Valnonex.UEMConsole.Contracts.Services.Actions;
 using Valnonex.UEMConsole.Contracts.Services.Base;
-using Valnonex.UEMConsole.Domain.Commands.Empirum;
 using Valnonex.UEMConsole.Domain.Commands.Software;
 using Valnonex.UEMConsole.Domain.Models.Empirum;
 

@@ -1,5 +1,4 @@
 using Valnonex.UEMConsole.Contracts.Services.Base;
-using Valnonex.UEMConsole.Domain.Commands.Empirum;
 using Valnonex.UEMConsole.Domain.Commands.Software;
 using Valnonex.UEMConsole.Domain.Models;
 using Valnonex.UEMConsole.Domain.Models.Empirum.AssignmentGroups;

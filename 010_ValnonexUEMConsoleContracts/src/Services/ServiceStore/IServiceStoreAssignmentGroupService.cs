@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Valnonex.UEMConsole.Contracts.Services.Base;
-using Valnonex.UEMConsole.Domain.Commands.AssignmentGroup;
 using Valnonex.UEMConsole.Domain.Models;
 
 namespace Valnonex.UEMConsole.Contracts.Services.ServiceStore

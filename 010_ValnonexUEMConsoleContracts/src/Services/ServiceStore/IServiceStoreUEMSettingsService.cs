@@ -1,4 +1,3 @@
-using Valnonex.UEMConsole.Domain.Commands.Common;
 using Valnonex.UEMConsole.Domain.Models;
 
 namespace Valnonex.UEMConsole.Contracts.Services.ServiceStore

@@ -1,0 +1,176 @@
+// Domain models of the UEM console that the contracts, the service and the engine name; members are
+// the ones their callers and the AutoMapper maps of the service read.
+using System;
+using System.Collections.Generic;
+using Valnonex.UEMConsole.Domain.Models.Enums;
+using Valnonex.UEMConsole.Domain.Models.RolloutProgress;
+
+namespace Valnonex.UEMConsole.Domain.Models
+{
+    public class UEMDeviceDomain
+    {
+        public Guid ID { get; set; }
+        public Guid ObjectID { get; set; }
+        public string SPSTypeName { get; set; }
+        public string Name { get; set; }
+        public string OSPlatform { get; set; }
+        public string OSVersion { get; set; }
+        public string Model { get; set; }
+        public string SerialNumber { get; set; }
+        public string Location { get; set; }
+        public DateTime LastSeen { get; set; }
+        public string InventoryNumber { get; set; }
+        public string Domain { get; set; }
+        public Guid? PrincipalUser { get; set; }
+        public string PrincipalUserName { get; set; }
+        public Guid? OrganizationalUnit { get; set; }
+        public string OrganizationalUnitName { get; set; }
+        public int? ManagementTypeValue { get; set; }
+        public string ManagementTypeString { get; set; }
+        public int? TypeValue { get; set; }
+        public int? StatusValue { get; set; }
+        public int? OwnershipValue { get; set; }
+        public int? EmpirumClientId { get; set; }
+        public UEMBaseRolloutProgressValuesDomain RolloutProgressValues { get; set; }
+    }
+
+    public class UEMAssignmentGroupDomain
+    {
+        public Guid? Id { get; set; }
+        public Guid? ParentId { get; set; }
+        public Guid? EmpirumId { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public int? Status { get; set; }
+        public DateTime? RolloutStart { get; set; }
+    }
+
+    public class UEMSoftwareDomain
+    {
+        public Guid Id { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public bool? InstallReady { get; set; }
+    }
+
+    public class EmpirumSettingsDomain
+    {
+        public string Protocol { get; set; }
+        public string IP { get; set; }
+        public int? Port { get; set; }
+    }
+
+    public class UEMSettingsDomain
+    {
+        public EmpirumSettingsDomain EmpirumSettings { get; set; }
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Models.Enums
+{
+    // Management systems, with the values of the device management types.
+    public enum UEMManagementSystemTypeDomain
+    {
+        Classic = 3,
+        Modern = 10,
+        Hybrid = 20001
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Models.RolloutProgress
+{
+    public class UEMBaseRolloutProgressValuesDomain
+    {
+        public int? Total { get; set; }
+        public int? Installed { get; set; }
+        public decimal? Progress { get; set; }
+    }
+
+    public class UEMDeviceRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
+    {
+        public Guid DeviceId { get; set; }
+    }
+
+    public class UEMGroupRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
+    {
+        public Guid GroupId { get; set; }
+    }
+
+    public class UEMObjectRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
+    {
+        public Guid ObjectId { get; set; }
+    }
+
+    public class UEMRolloutProgressPerAssignmentGroupDomain : UEMBaseRolloutProgressValuesDomain
+    {
+        public Guid GroupId { get; set; }
+        public Guid ItemId { get; set; }
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Models.Silverback
+{
+    public class SilverbackDeviceTypeDomain
+    {
+        public string DeviceType { get; set; }
+    }
+
+    public class SilverbackTagDomain
+    {
+        public int TagId { get; set; }
+        public string Type { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public List<SilverbackDeviceTypeDomain> DeviceTypes { get; set; }
+        public bool IsProfileEnabled { get; set; }
+        public bool IsPolicyEnabled { get; set; }
+        public bool IsAppEnabled { get; set; }
+        public bool IsContentEnabled { get; set; }
+        public bool IsAutoPopulationEnabled { get; set; }
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Models.Chart
+{
+    public class ManagmentSystemChartInfo
+    {
+        public string ManagmentSystem { get; set; }
+        public int Count { get; set; }
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Models.Empirum
+{
+    public class EmpirumDeviceDomain
+    {
+        public int? ClientId { get; set; }
+        public string Name { get; set; }
+        public string Domain { get; set; }
+        public string MacAddress { get; set; }
+        public bool IsDomain { get; set; }
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Models.Empirum.AssignmentGroups
+{
+    // Distribution options of an assignment group, as the UEMGroupDistributionOptions fragment holds them.
+    public class DistributionOptionsDomain
+    {
+        public int Commands { get; set; }
+        public int RolloutStartmode { get; set; }
+        public DateTime? RolloutStart { get; set; }
+        public DateTime? RolloutEnd { get; set; }
+        public int RolloutEndmode { get; set; }
+        public DateTime? RevokeDate { get; set; }
+        public int? RevokeCount { get; set; }
+        public int UserCanPostpone { get; set; }
+        public bool ApplyToChildElements { get; set; }
+    }
+}
+
+namespace Valnonex.UEMConsole.Domain.Commands.Software
+{
+    public interface ISoftwareService
+    {
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the platform SDK's activation types (Valnonex.SDK.Contracts), which cannot be had here.
+using System;
+
+namespace Valnonex.SDK.Contracts
+{
+    public enum ActivationScope
+    {
+        Device,
+        Group
+    }
+
+    [Flags]
+    public enum EmpirumActivationFlags
+    {
+        None = 0
+    }
+}
