@@ -5,13 +5,10 @@ namespace Valnonex.SDK.Contracts
 {
     public enum ActivationScope
     {
-        Device,
-        Group
     }
 
     [Flags]
     public enum EmpirumActivationFlags
     {
-        None = 0
     }
 }

@@ -1,5 +1,5 @@
 // Domain models of the UEM console that the contracts, the service and the engine name; members are
-// the ones their callers and the AutoMapper maps of the service read.
+// the ones that their callers and the AutoMapper maps of the service (012, by member name) read.
 using System;
 using System.Collections.Generic;
 using Valnonex.UEMConsole.Domain.Models.Enums;
@@ -68,12 +68,8 @@ namespace Valnonex.UEMConsole.Domain.Models
 
 namespace Valnonex.UEMConsole.Domain.Models.Enums
 {
-    // Management systems, with the values of the device management types.
     public enum UEMManagementSystemTypeDomain
     {
-        Classic = 3,
-        Modern = 10,
-        Hybrid = 20001
     }
 }
 
@@ -86,25 +82,20 @@ namespace Valnonex.UEMConsole.Domain.Models.RolloutProgress
         public decimal? Progress { get; set; }
     }
 
-    public class UEMDeviceRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
+    public class UEMDeviceRolloutProgressGeneralDomain
     {
-        public Guid DeviceId { get; set; }
     }
 
-    public class UEMGroupRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
+    public class UEMGroupRolloutProgressGeneralDomain
     {
-        public Guid GroupId { get; set; }
     }
 
-    public class UEMObjectRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
+    public class UEMObjectRolloutProgressGeneralDomain
     {
-        public Guid ObjectId { get; set; }
     }
 
-    public class UEMRolloutProgressPerAssignmentGroupDomain : UEMBaseRolloutProgressValuesDomain
+    public class UEMRolloutProgressPerAssignmentGroupDomain
     {
-        public Guid GroupId { get; set; }
-        public Guid ItemId { get; set; }
     }
 }
 
@@ -143,28 +134,13 @@ namespace Valnonex.UEMConsole.Domain.Models.Empirum
 {
     public class EmpirumDeviceDomain
     {
-        public int? ClientId { get; set; }
-        public string Name { get; set; }
-        public string Domain { get; set; }
-        public string MacAddress { get; set; }
-        public bool IsDomain { get; set; }
     }
 }
 
 namespace Valnonex.UEMConsole.Domain.Models.Empirum.AssignmentGroups
 {
-    // Distribution options of an assignment group, as the UEMGroupDistributionOptions fragment holds them.
     public class DistributionOptionsDomain
     {
-        public int Commands { get; set; }
-        public int RolloutStartmode { get; set; }
-        public DateTime? RolloutStart { get; set; }
-        public DateTime? RolloutEnd { get; set; }
-        public int RolloutEndmode { get; set; }
-        public DateTime? RevokeDate { get; set; }
-        public int? RevokeCount { get; set; }
-        public int UserCanPostpone { get; set; }
-        public bool ApplyToChildElements { get; set; }
     }
 }
 
