@@ -74,11 +74,12 @@ namespace update4u.SPS.DataLayer
 
         public static Guid TypeGetIDFromName(string typeName) => new Guid(ClassGetMetaInfo(typeName, "TypeID"));
 
-        internal static string TypeGetNameFromID(Guid typeId) =>
-            Find($"Key = 'TypeID' AND Value = {Quote(typeId.ToString())}").Single()["Class"] as string;
+        internal static string TypeGetNameFromID(Guid typeId) => NameFromID("TypeID", typeId);
 
-        public static string ClassGetNameFromID(Guid classId) =>
-            Find($"Key = 'ID' AND Value = {Quote(classId.ToString())}").Single()["Class"] as string;
+        public static string ClassGetNameFromID(Guid classId) => NameFromID("ID", classId);
+
+        static string NameFromID(string key, Guid id) =>
+            Find($"Key = {Quote(key)} AND Value = {Quote(id.ToString())}").Single()["Class"] as string;
     }
 }
 

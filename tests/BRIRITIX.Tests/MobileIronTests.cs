@@ -18,11 +18,7 @@ public sealed class MobileIronServer : IDisposable
 
     public MobileIronServer()
     {
-        var root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "Valnonex.sln"))) root = Path.GetDirectoryName(root);
-        process = Process.Start(new ProcessStartInfo("python3", "stubs/mobileiron/server.py 0")
-            { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true });
-        Server = "127.0.0.1:" + process.StandardOutput.ReadLine().Split(' ').Last();
+        process = StandIn.Start("stubs/mobileiron/server.py 0", out Server);
         ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
 
         var dir = Path.Combine(Path.GetTempPath(), "mi-" + Guid.NewGuid().ToString("N"));

@@ -16,11 +16,7 @@ public sealed class SmsGateway : IDisposable
 
     public SmsGateway()
     {
-        var root = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(root, "Valnonex.sln"))) root = Path.GetDirectoryName(root);
-        process = Process.Start(new ProcessStartInfo("python3", "stubs/smsgateway/server.py 0 " + Outbox)
-            { WorkingDirectory = root, UseShellExecute = false, RedirectStandardOutput = true });
-        Address = "127.0.0.1:" + process.StandardOutput.ReadLine().Split(' ').Last();
+        process = StandIn.Start("stubs/smsgateway/server.py 0 " + Outbox, out Address);
     }
 
     public void Dispose() { if (!process.HasExited) process.Kill(); }
