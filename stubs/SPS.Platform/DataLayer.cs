@@ -2,13 +2,17 @@
 // A fragment request reads its rows from data/<fragment>.xml (a DataSet with inline schema) in the
 // folder named by the appSetting "SPSDataDirectory" (default: data/ beside the program), keeps the
 // rows that match Where (DataTable.Select syntax) and sorts them by the given order.
-// SimpleLoad reads data/<class name>.xml the same way. Schema meta information (class ids among it)
-// comes from data/SchemaMetaInfo.xml in the same folder.
+// Schema meta information (class ids among it) comes from data/SchemaMetaInfo.xml in the same folder.
+// SimpleLoad answers from a local PostgreSQL database (connection string from the appSetting
+// "SPSDataEngineConnection"; schema and rows in data/dataengine.sql): AsqlTranslator turns the
+// query language's columns and where-clause into SQL over one flat table per class, and each quoted
+// literal into a parameter.
 using System;
 using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
+using Npgsql;
 
 namespace update4u.SPS.DataLayer
 {
@@ -42,8 +46,25 @@ namespace update4u.SPS.DataLayer
             DataSet.Tables.Add(Read(_fragment, Where, sort));
         }
 
-        public static DataTable SimpleLoad(Guid classId, string columns, string where) =>
-            Read(SPSDataEngineSchemaReader.ClassGetNameFromID(classId), where, null);
+        internal static string ConnectionString =>
+            ConfigurationManager.AppSettings["SPSDataEngineConnection"] ?? "Host=127.0.0.1;Port=5432;Database=uem;Username=uem;Password=uem";
+
+        public static DataTable SimpleLoad(Guid classId, string columns, string where)
+        {
+            var className = SPSDataEngineSchemaReader.ClassGetNameFromID(classId);
+            var translator = new AsqlTranslator(className);
+            var sql = $"SELECT {translator.Translate(columns)} FROM \"{className}\"";
+            if (!string.IsNullOrWhiteSpace(where)) sql += " WHERE " + translator.Translate(where);
+            using (var connection = new NpgsqlConnection(ConnectionString))
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                foreach (var parameter in translator.Parameters) command.Parameters.Add(parameter);
+                connection.Open();
+                var table = new DataTable(className);
+                using (var reader = command.ExecuteReader()) table.Load(reader);
+                return table;
+            }
+        }
 
         internal static DataTable Read(string name, string where, string sort)
         {

@@ -17,12 +17,12 @@ namespace Valnonex.UEMConsole.Common.Add
 
         public static string TranslateOSVersion(this string osVersion)
         {
-            if (osVersion.ToLower() == "unknown")
+            if (osVersion?.ToLower() == "unknown")
             {
                 return TranslationManager.GetTranslation(TranslationKey.Unknown);
             }
 
-            if (osVersion.ToLower() == "other")
+            if (osVersion?.ToLower() == "other")
             {
                 return TranslationManager.GetTranslation(TranslationKey.Other);
             }
@@ -31,12 +31,12 @@ namespace Valnonex.UEMConsole.Common.Add
         }
         public static string TranslateOSPlatform(this string platform)
         {
-            if (platform.ToLower() == "unknown")
+            if (platform?.ToLower() == "unknown")
             {
                 return TranslationManager.GetTranslation(TranslationKey.Unknown);
             }
 
-            if (platform.ToLower() == "other")
+            if (platform?.ToLower() == "other")
             {
                 return TranslationManager.GetTranslation(TranslationKey.Other);
             }

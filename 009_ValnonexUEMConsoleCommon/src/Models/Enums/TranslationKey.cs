@@ -42,6 +42,36 @@ namespace Valnonex.UEMConsole.Common.Models.Enums
         EmpirumServerResponseStatusWarning,
         EmpirumDistributionOptionRevokeCountIsLessOrEqualZero,
         EmpirumDistributionOptionRevokeDateIsInThePast,
-        EmpirumDistributionOptionRevokeCountAndRevokeDateAreNull
+        EmpirumDistributionOptionRevokeCountAndRevokeDateAreNull,
+
+        // Names that the service models of another version give the same keys.
+        manageOptionTypeClassic = Classic,
+        manageOptionTypeModern = Modern,
+        manageOptionTypeHybrid = Hybrid,
+        enumTranslation_SwdStatus_Unknown = Unknown,
+        enumTranslation_UEMDeviceOwnership_Corporate = Corporate,
+        enumTranslation_UEMDeviceOwnership_Personal = Personal,
+        enumTranslation_UEMDeviceStatus_Reserved = Reserved,
+        enumTranslation_UEMDeviceStatus_Discharged = Discharged,
+        enumTranslation_UEMDeviceStatus_Disposed = Disposed,
+        enumTranslation_UEMDeviceStatus_Defective = Defective,
+        enumTranslation_UEMDeviceStatus_Scrapped = Scrapped,
+        enumTranslation_UEMDeviceStatus_Active = Active,
+        enumTranslation_UEMDeviceStatus_Missing = Missing,
+        enumTranslation_UEMDeviceStatus_Outbound = Outbound,
+        enumTranslation_UEMDeviceStatus_Available = Available,
+        enumTranslation_UEMDeviceStatus_Inbound = Inbound,
+        enumTranslation_UEMDeviceStatus_En_Route = EnRoute,
+        enumTraslation_ComputerType_Undefined = Undefined,
+        enumTranslation_SpsComputerClass_Type_Server = Server,
+        enumTranslation_SpsComputerClass_Type_DevelopmentPC = DeveloperPC,
+        enumTranslation_SpsComputerClass_Type_Notebook = Notebook,
+        enumTranslation_SpsComputerClass_Type_Desktop = Desktop,
+        enumTranslation_SpsComputerClass_Type_VirtualMachine = VirtualMachine,
+        enumTranslation_ComputerType_TabletPC = TabletPC,
+        enumTranslation_ComputerType_CellPhone = CellPhone,
+        enumTranslation_ComputerType_Machine = Machine,
+        UEMWebclient_EmpirumReachSuccess = EmpirumEndpointCouldBeReached,
+        UEMWebclient_EmpirumReachError = EmpirumEndpointCouldNotBeReached
     }
 }

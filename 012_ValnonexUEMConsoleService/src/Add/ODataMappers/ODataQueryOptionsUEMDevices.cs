@@ -3,6 +3,7 @@ using Valnonex.Services.WebApi.Common.OData;
 using Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs;
 using Valnonex.UEMConsole.Common.Models.Enums.ServiceStore;
 using Valnonex.UEMConsole.Common.Services.ServiceStore;
+using SPSComputerClassBase = Valnonex.UEMConsole.Service.Models.UEMDevice;
 
 namespace Valnonex.UEMConsole.Service.Add.ODataMappers
 {

@@ -6,6 +6,9 @@ namespace Valnonex.UEMConsole.Common.Models.Enums.ServiceStore
     {
         [Description("SPSComputerClassBase")]
         SPSComputerClassBase = 0,
+        // The name that the device mapping of the service (another version) gives the same class.
+        [Description("SPSComputerClassBase")]
+        Instance = SPSComputerClassBase,
         [Description("SPSArticleClassBase")]
         SPSArticleClassBase = 1,
         [Description("UEMGroupAssignmentClass")]

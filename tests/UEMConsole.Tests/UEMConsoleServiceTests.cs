@@ -1,0 +1,131 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Web.OData;
+using System.Web.OData.Query;
+using System.Web.OData.Routing;
+using Microsoft.OData.Core;
+using Newtonsoft.Json.Linq;
+using Valnonex.Persistence.Contracts;
+using Valnonex.UEMConsole.BizLogic.Services.ServiceStore;
+using Valnonex.UEMConsole.Common.Services;
+using Valnonex.UEMConsole.Service;
+using Valnonex.UEMConsole.Service.Add.ODataMappers;
+using Valnonex.UEMConsole.Service.Models;
+using Xunit;
+
+// The jobs of the UEM console service through its self-host, against the data engine's PostgreSQL
+// database (stubs/SPS.Platform/data/dataengine.sql, loaded by .ci/run).
+public class UEMConsoleServiceFixture : IDisposable
+{
+    readonly IDisposable _host;
+
+    public UEMConsoleServiceFixture()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        _host = Valnonex.UEMConsole.Service.Program.Start(Port);
+    }
+
+    public int Port { get; }
+
+    public string Get(string path) => new WebClient().DownloadString($"http://127.0.0.1:{Port}/{path}");
+
+    public void Dispose() => _host.Dispose();
+}
+
+public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
+{
+    readonly UEMConsoleServiceFixture _service;
+
+    public UEMConsoleServiceTests(UEMConsoleServiceFixture service) { _service = service; }
+
+    [Fact]
+    public void Devices_AreFilteredOrderedAndPagedWithTheTotalOfAllThatMatch()
+    {
+        var all = JObject.Parse(_service.Get("api/UEMDevices"));
+        Assert.Equal(6, (int)all["Total"]);
+        var mac = all["Items"].Single(d => (string)d["Name"] == "MAC-DESIGN-01");
+        Assert.Equal("macOS", (string)mac["OSPlatform"]);
+        Assert.Equal("14.5", (string)mac["OSVersion"]);
+        Assert.Equal("Classic", (string)mac["ManagementTypeString"]);
+        var iphone = all["Items"].Single(d => (string)d["Name"] == "iPhone Clara");
+        Assert.Equal("Clara Vogt", (string)iphone["PrincipalUserName"]);
+        Assert.Equal("Employee", (string)iphone["OwnershipString"]);
+        Assert.Equal("50%", (string)all["Items"].Single(d => (string)d["Name"] == "PC-BERLIN-01")["RolloutProgressValues"]["Progress"]);
+
+        var page = JObject.Parse(_service.Get("api/UEMDevices?$filter=OSPlatform eq 'Windows'&$orderby=Name desc&$top=2&$skip=0"));
+        Assert.Equal(3, (int)page["Total"]);
+        Assert.Equal(new[] { "PC-BERLIN-01", "NB-HAMBURG-02" }, page["Items"].Select(d => (string)d["Name"]));
+    }
+
+    [Fact]
+    public void HybridDevices_StandOnceForAClassicAndAModernDeviceWithOneSerialNumber()
+    {
+        var merged = JObject.Parse(_service.Get("api/UEMDevices/GetHybridDevices"));
+        Assert.Equal(5, (int)merged["Total"]);
+        var hybrid = merged["Items"].Single(d => (string)d["SerialNumber"] == "SN-2002");
+        Assert.Equal("NB-HAMBURG-02", (string)hybrid["Name"]);
+        Assert.Equal("Hybrid", (string)hybrid["ManagementTypeString"]);
+    }
+
+    [Fact]
+    public void ConsoleVersion_IsTheBuildDate()
+    {
+        var version = JToken.Parse(_service.Get("api/UEMSettings/GetUEMConsoleVersion")).ToString();
+        Assert.Matches(@"^\d{4}-\d{2}-\d{2}$", version);
+    }
+}
+
+public class UEMDeviceODataMapperTests
+{
+    static UEMDeviceODataMapper Map(string query)
+    {
+        var context = new ODataQueryContext(ODataModelHandler.Model, typeof(UEMDevice), new ODataPath());
+        var request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1/api/UEMDevices?" + query);
+        return new UEMDeviceODataMapper(new ODataQueryOptions<UEMDevice>(context, request));
+    }
+
+    [Fact]
+    public void Filter_BecomesAWhereClauseOverTheColumnExpressions()
+    {
+        var mapper = Map("$filter=contains(Model,'Lat') and (Status eq 710 or LastSeen lt 2026-12-01T00:00:00Z) and Location ne 'O''Hara'");
+        Assert.Equal("(((T(SPSAssetClassBase).Model) LIKE '%Lat%') AND (((T(SPSCommonClassBase).State) = 710) OR " +
+                     "((CASE WHEN T(SPSInventoryClassBase).LastScanDate IS NOT NULL THEN T(SPSInventoryClassBase).LastScanDate else T(SPSAssetClassMobile).LastSeen END) < '2026-12-01 00:00:00'))) AND " +
+                     "((T(SPSCommonClassBase).Location.Name) <> 'O''Hara')", mapper.WhereClause);
+        Assert.Equal("(T(SPSAssetClassBase).AssignedUser) IS NULL", Map("$filter=PrincipalUser eq null").WhereClause);
+        Assert.Throws<ODataException>(() => Map("$filter=Domain eq 'CORP'"));
+    }
+
+    [Fact]
+    public void OrderBy_TakesMappedPropertiesAndLeavesOthersOut()
+    {
+        Assert.Equal("Name DESC", Map("$orderby=Name desc").OrderBy);
+        Assert.Equal("", Map("$orderby=Domain").OrderBy);
+        Assert.Equal("", Map("$orderby=NoSuchProperty").OrderBy);
+    }
+
+    [Fact]
+    public void Paging_AndDefaultOrder_GoIntoTheQueryOptions()
+    {
+        var mapper = Map("$top=10&$skip=20");
+        Assert.Equal(2, mapper.PagingIndex);
+        var options = ODataService.GetQueryOptions(mapper.WhereClause, mapper.OrderBy, mapper.PagingIndex, mapper.PagingSize, true, "ID", true);
+        Assert.Equal(20, options.Skip);
+        Assert.Equal(10, options.Top);
+        Assert.Equal("ID", options.OrderBy.Single().Column);
+        Assert.Equal(OrderType.Descending, ODataService.GetQueryOptions(null, "Name ASC, Model DESC", 0, 0, true, "ID", true).OrderBy[1].Type);
+    }
+
+    [Fact]
+    public void Devices_CannotBeOrderedByAnUnknownColumnNorWritten()
+    {
+        var service = new ServiceStoreDeviceService(null);
+        Assert.Throws<ArgumentException>(() => service.Get(new QueryOptions { OrderBy = new[] { new Order { Column = "NT4DomainName" } } }));
+        Assert.Throws<NotSupportedException>(() => service.Delete(Guid.NewGuid().ToString()));
+    }
+}
