@@ -74,6 +74,14 @@ public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
     }
 
     [Fact]
+    public void ManagementChart_CountsTheMergedDevicesPerManagementSystem()
+    {
+        var chart = JArray.Parse(_service.Get("api/UEMChart/managment_type"));
+        Assert.Equal(new[] { "Classic:3", "Hybrid:1", "Modern:1" },
+            chart.Select(c => $"{c["ManagmentSystem"]}:{c["Count"]}").OrderBy(c => c));
+    }
+
+    [Fact]
     public void ConsoleVersion_IsTheBuildDate()
     {
         var version = JToken.Parse(_service.Get("api/UEMSettings/GetUEMConsoleVersion")).ToString();
