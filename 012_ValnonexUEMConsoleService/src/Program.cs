@@ -14,7 +14,9 @@ using Microsoft.OData.Edm;
 using Microsoft.OData.Edm.Library;
 using Microsoft.Owin.Hosting;
 using Owin;
+using Valnonex.UEMConsole.BizLogic.Services.Empirum;
 using Valnonex.UEMConsole.BizLogic.Services.ServiceStore;
+using Valnonex.UEMConsole.Contracts.Services.Empirum;
 using Valnonex.UEMConsole.Contracts.Services.ServiceStore;
 using Valnonex.UEMConsole.Service.Models;
 
@@ -80,6 +82,8 @@ namespace Valnonex.UEMConsole.Service
         {
             if (serviceType == typeof(Hosting.Contracts.IDependencyResolver)) return this;
             if (serviceType == typeof(IServiceStoreDeviceService)) return new ServiceStoreDeviceService(this);
+            if (serviceType == typeof(IServiceStoreUEMSettingsService)) return new ServiceStoreUEMSettingsService();
+            if (serviceType == typeof(IEmpirumEndpointService)) return new EmpirumEndpointService(new ServiceStoreUEMSettingsService());
             if (typeof(IHttpController).IsAssignableFrom(serviceType) && !serviceType.IsAbstract)
             {
                 var constructor = serviceType.GetConstructors().Single();

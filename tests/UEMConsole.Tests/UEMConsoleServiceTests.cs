@@ -10,6 +10,8 @@ using Microsoft.OData.Core;
 using Newtonsoft.Json.Linq;
 using Valnonex.Persistence.Contracts;
 using Valnonex.UEMConsole.BizLogic.Services.ServiceStore;
+using Valnonex.UEMConsole.Common.Managers;
+using Valnonex.UEMConsole.Common.Models.Enums;
 using Valnonex.UEMConsole.Common.Services;
 using Valnonex.UEMConsole.Service;
 using Valnonex.UEMConsole.Service.Add.ODataMappers;
@@ -79,6 +81,25 @@ public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
         var chart = JArray.Parse(_service.Get("api/UEMChart/managment_type"));
         Assert.Equal(new[] { "Classic:3", "Hybrid:1", "Modern:1" },
             chart.Select(c => $"{c["ManagmentSystem"]}:{c["Count"]}").OrderBy(c => c));
+    }
+
+    [Fact]
+    public void EndpointReach_AsksTheEmpirumServerOfTheSettings()
+    {
+        string address;
+        using (var empirum = StandIn.Start("stubs/empirum/server.py 8733", out address))
+        {
+            var reach = JObject.Parse(_service.Get("api/UEMMetadata/CheckEnpointReach/Empirum"));
+            empirum.Kill();
+            Assert.True((bool)reach["IsReachable"]);
+            Assert.Equal(TranslationManager.GetTranslation(TranslationKey.EmpirumEndpointCouldBeReached), (string)reach["Message"]);
+        }
+        var down = JObject.Parse(_service.Get("api/UEMMetadata/CheckEnpointReach/empirum"));
+        Assert.False((bool)down["IsReachable"]);
+        Assert.Equal(TranslationManager.GetTranslation(TranslationKey.EmpirumEndpointCouldNotBeReached), (string)down["Message"]);
+        var unknown = JObject.Parse(_service.Get("api/UEMMetadata/CheckEnpointReach/mdm"));
+        Assert.False((bool)unknown["IsReachable"]);
+        Assert.StartsWith("Argument 'endpointName' has invalid value.", (string)unknown["Message"]);
     }
 
     [Fact]
