@@ -6,8 +6,9 @@
 // SimpleLoad answers from a local PostgreSQL database (connection string from the appSetting
 // "SPSDataEngineConnection"; schema and rows in data/dataengine.sql): AsqlTranslator turns the
 // query language's columns and where-clause into SQL over one flat table per class, and each quoted
-// literal into a parameter.
+// literal into a parameter. SimpleInsert and SimpleDelete write the same tables, with parameters.
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.IO;
@@ -63,6 +64,37 @@ namespace update4u.SPS.DataLayer
                 var table = new DataTable(className);
                 using (var reader = command.ExecuteReader()) table.Load(reader);
                 return table;
+            }
+        }
+
+        /// <summary>Adds one row of a class; the keys are attribute paths of the query language.</summary>
+        public static void SimpleInsert(Guid classId, IDictionary<string, object> values)
+        {
+            var className = SPSDataEngineSchemaReader.ClassGetNameFromID(classId);
+            var translator = new AsqlTranslator(className);
+            var columns = values.Keys.Select(translator.Translate).ToList();
+            var parameters = values.Values.Select((value, i) => new NpgsqlParameter("v" + i, value ?? DBNull.Value)).ToList();
+            Execute($"INSERT INTO \"{className}\" ({string.Join(", ", columns)}) VALUES ({string.Join(", ", parameters.Select(p => "@" + p.ParameterName))})", parameters);
+        }
+
+        /// <summary>Removes the rows of a class that match the where-clause (all rows when it is empty).</summary>
+        public static void SimpleDelete(Guid classId, string where)
+        {
+            var className = SPSDataEngineSchemaReader.ClassGetNameFromID(classId);
+            var translator = new AsqlTranslator(className);
+            var sql = $"DELETE FROM \"{className}\"";
+            if (!string.IsNullOrWhiteSpace(where)) sql += " WHERE " + translator.Translate(where);
+            Execute(sql, translator.Parameters);
+        }
+
+        static void Execute(string sql, IEnumerable<NpgsqlParameter> parameters)
+        {
+            using (var connection = new NpgsqlConnection(ConnectionString))
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                foreach (var parameter in parameters) command.Parameters.Add(parameter);
+                connection.Open();
+                command.ExecuteNonQuery();
             }
         }
 

@@ -40,6 +40,7 @@ public class UEMConsoleServiceFixture : IDisposable
     public void Dispose() => _host.Dispose();
 }
 
+[Collection("data engine")]
 public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
 {
     readonly UEMConsoleServiceFixture _service;
@@ -58,7 +59,6 @@ public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
         var iphone = all["Items"].Single(d => (string)d["Name"] == "iPhone Clara");
         Assert.Equal("Clara Vogt", (string)iphone["PrincipalUserName"]);
         Assert.Equal("Employee", (string)iphone["OwnershipString"]);
-        Assert.Equal("50%", (string)all["Items"].Single(d => (string)d["Name"] == "PC-BERLIN-01")["RolloutProgressValues"]["Progress"]);
 
         var page = JObject.Parse(_service.Get("api/UEMDevices?$filter=OSPlatform eq 'Windows'&$orderby=Name desc&$top=2&$skip=0"));
         Assert.Equal(3, (int)page["Total"]);

@@ -82,20 +82,36 @@ namespace Valnonex.UEMConsole.Domain.Models.RolloutProgress
         public decimal? Progress { get; set; }
     }
 
-    public class UEMDeviceRolloutProgressGeneralDomain
+    /// <summary>Progress of one device over the services of all active assignment groups it is in.</summary>
+    public class UEMDeviceRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
     {
+        public Guid DeviceObjectId { get; set; }
     }
 
+    /// <summary>Share (percent) and number of a group's devices whose rollout is complete, partial or not started.</summary>
     public class UEMGroupRolloutProgressGeneralDomain
     {
+        public Guid GroupObjectId { get; set; }
+        public decimal? FullyComplete { get; set; }
+        public decimal? PartialyComplete { get; set; }
+        public decimal? NotStarted { get; set; }
+        public int FullyCompleteAbsolute { get; set; }
+        public int PartialyCompleteAbsolute { get; set; }
+        public int NotStartedAbsolute { get; set; }
     }
 
-    public class UEMObjectRolloutProgressGeneralDomain
+    /// <summary>Progress of one service (software) over the devices of all active assignment groups it is in.</summary>
+    public class UEMObjectRolloutProgressGeneralDomain : UEMBaseRolloutProgressValuesDomain
     {
+        public Guid ObjectId { get; set; }
     }
 
-    public class UEMRolloutProgressPerAssignmentGroupDomain
+    /// <summary>Progress of one device (over the group's services) or one service (over the group's devices) in one assignment group.</summary>
+    public class UEMRolloutProgressPerAssignmentGroupDomain : UEMBaseRolloutProgressValuesDomain
     {
+        public Guid ObjectId { get; set; }
+        public Guid AssignmentGroupObjectId { get; set; }
+        public bool IsErrorOccured { get; set; }
     }
 }
 
