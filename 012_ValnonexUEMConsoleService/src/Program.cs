@@ -14,7 +14,9 @@ using Microsoft.OData.Edm;
 using Microsoft.OData.Edm.Library;
 using Microsoft.Owin.Hosting;
 using Owin;
+using Valnonex.UEMConsole.BizLogic.Services.Actions.UEM;
 using Valnonex.UEMConsole.BizLogic.Services.Empirum;
+using Valnonex.UEMConsole.Contracts.Services.Actions;
 using Valnonex.UEMConsole.BizLogic.Services.ServiceStore;
 using Valnonex.UEMConsole.Contracts.Services.Empirum;
 using Valnonex.UEMConsole.Contracts.Services.ServiceStore;
@@ -78,12 +80,17 @@ namespace Valnonex.UEMConsole.Service
     /// </summary>
     public class ServiceResolver : IDependencyResolver, Hosting.Contracts.IDependencyResolver
     {
+        readonly UEMActionsManager _actionsManager = new UEMActionsManager(new UEMActionService());
+
         public object GetService(Type serviceType)
         {
             if (serviceType == typeof(Hosting.Contracts.IDependencyResolver)) return this;
             if (serviceType == typeof(IServiceStoreDeviceService)) return new ServiceStoreDeviceService(this);
             if (serviceType == typeof(IServiceStoreUEMSettingsService)) return new ServiceStoreUEMSettingsService();
             if (serviceType == typeof(IEmpirumEndpointService)) return new EmpirumEndpointService(new ServiceStoreUEMSettingsService());
+            if (serviceType == typeof(IEmpirumDeviceActionService)) return new EmpirumDeviceActionService(new EmpirumEndpointService(new ServiceStoreUEMSettingsService()));
+            if (serviceType == typeof(IEmpirumAssignmentGroupActionService)) return new EmpirumAssignmentGroupActionService(new EmpirumEndpointService(new ServiceStoreUEMSettingsService()));
+            if (serviceType == typeof(IUEMActionsManager)) return _actionsManager;
             if (typeof(IHttpController).IsAssignableFrom(serviceType) && !serviceType.IsAbstract)
             {
                 var constructor = serviceType.GetConstructors().Single();

@@ -103,6 +103,27 @@ public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
     }
 
     [Fact]
+    public void DeviceLogPath_IsTheLogPathVariableOfTheDevicesEmpirumClient()
+    {
+        string address;
+        using (var empirum = StandIn.Start("stubs/empirum/server.py 8733", out address))
+        {
+            try
+            {
+                Assert.Equal(@"\\EMPIRUM01\EmpirumLogs$\CORP\PC-BERLIN-01",
+                    JToken.Parse(_service.Get("api/UEMEmpirumDevices/GetLogPath/20000000-0000-0000-0000-000000000001")).ToString());
+                // no Empirum client (MDM device), and a client without the variable
+                Assert.Throws<WebException>(() => _service.Get("api/UEMEmpirumDevices/GetLogPath/20000000-0000-0000-0000-000000000004"));
+                Assert.Throws<WebException>(() => _service.Get("api/UEMEmpirumDevices/GetLogPath/20000000-0000-0000-0000-000000000005"));
+            }
+            finally
+            {
+                empirum.Kill();
+            }
+        }
+    }
+
+    [Fact]
     public void ConsoleVersion_IsTheBuildDate()
     {
         var version = JToken.Parse(_service.Get("api/UEMSettings/GetUEMConsoleVersion")).ToString();

@@ -11,7 +11,11 @@ namespace Valnonex.UEMConsole.Common.EmpirumCoreService
     }
 
     [DataContract(Namespace = "http://valnonex.com")]
-    public class CoreObject { }
+    public class CoreObject
+    {
+        [DataMember] public string ID { get; set; }
+        [DataMember] public string ObjectType { get; set; }
+    }
 
     [DataContract(Namespace = "http://valnonex.com")]
     public class CoreObjectFilter { }
@@ -47,10 +51,18 @@ namespace Valnonex.UEMConsole.Common.EmpirumCoreService
     public class TokenRequest { }
 
     [DataContract(Namespace = "http://valnonex.com")]
-    public class GetVariableValueResponse { }
+    public class GetVariableValueResponse
+    {
+        [DataMember] public string Value { get; set; }
+    }
 
     [DataContract(Namespace = "http://valnonex.com")]
-    public class GetVariableValueRequest { }
+    public class GetVariableValueRequest
+    {
+        [DataMember] public string ObjectID { get; set; }
+        [DataMember] public VarObjecttype ObjectType { get; set; }
+        [DataMember] public string VariableName { get; set; }
+    }
 
     [DataContract(Namespace = "http://valnonex.com")]
     public class GetTaskStatusResponse { }
@@ -146,5 +158,10 @@ namespace Valnonex.UEMConsole.Common.EmpirumCoreService
     public class AssignEmpirumServerRequest { }
 
     [DataContract(Namespace = "http://valnonex.com")]
-    public class ActionCoreRequest { }
+    public class ActionCoreRequest
+    {
+        [DataMember] public string Action { get; set; }
+        [DataMember] public CoreObject[] Objects { get; set; }
+        [DataMember] public System.Collections.Generic.Dictionary<string, string> Properties { get; set; }
+    }
 }

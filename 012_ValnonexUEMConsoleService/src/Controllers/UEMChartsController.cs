@@ -8,6 +8,7 @@ using Valnonex.UEMConsole.Service.Add.ODataMappers;
 using Valnonex.UEMConsole.Common.Services;
 using System.Web.OData.Query;
 using Valnonex.UEMConsole.Contracts.Services.EWC;
+using Valnonex.UEMConsole.BizLogic.Services.EWC;
 using System;
 using Valnonex.Hosting.Contracts;
 using Valnonex.UEMConsole.BizLogic.Services.ServiceStore;

@@ -82,7 +82,7 @@ CREATE VIEW "SPSComputerClassBase" AS
 
 -- Assignment groups (Status 1: active) with their devices and services, the services (software) and the
 -- applications that the inventory found on the devices.
-CREATE TABLE "UEMGroupAssignmentClass" ("ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "Name" text, "Status" integer);
+CREATE TABLE "UEMGroupAssignmentClass" ("ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "Name" text, "Status" integer, "EmpirumId" uuid);
 CREATE TABLE "UEMGroupAssignmentClassComputers" ("UEMAssignmentGroup.Expression-ObjectID" uuid, "Computer.Expression-ObjectID" uuid);
 CREATE TABLE "UEMGroupAssignmentClassServices" ("UEMAssignmentGroup.Expression-ObjectID" uuid, "Service.Expression-ObjectID" uuid);
 CREATE TABLE "SPSArticleClassBase" ("ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "Name" text, "ServiceType" integer, "ManagedBy" integer);
@@ -90,9 +90,9 @@ CREATE TABLE "SPSInventoryClassApplication" ("SPSComputerClassBase.Expression-Ob
   "ReportedApplication.Name" text, "ReportedApplication.Version" text, "Installed" integer);
 
 INSERT INTO "UEMGroupAssignmentClass" VALUES
-('60000000-0000-0000-0000-000000000001', '70000000-0000-0000-0000-000000000001', 'Office rollout', 1),
-('60000000-0000-0000-0000-000000000002', '70000000-0000-0000-0000-000000000002', 'Browser update', 1),
-('60000000-0000-0000-0000-000000000003', '70000000-0000-0000-0000-000000000003', 'Retired tools', 0);
+('60000000-0000-0000-0000-000000000001', '70000000-0000-0000-0000-000000000001', 'Office rollout', 1, 'e1000000-0000-0000-0000-000000000001'),
+('60000000-0000-0000-0000-000000000002', '70000000-0000-0000-0000-000000000002', 'Browser update', 1, 'e1000000-0000-0000-0000-000000000002'),
+('60000000-0000-0000-0000-000000000003', '70000000-0000-0000-0000-000000000003', 'Retired tools', 0, NULL);
 INSERT INTO "SPSArticleClassBase" VALUES
 ('80000000-0000-0000-0000-000000000001', '90000000-0000-0000-0000-000000000001', 'Microsoft Office 2021', 2, 10),
 ('80000000-0000-0000-0000-000000000002', '90000000-0000-0000-0000-000000000002', 'Adobe Reader 24.1', 2, 10),
@@ -118,3 +118,7 @@ INSERT INTO "SPSInventoryClassApplication" VALUES
 -- The general progress of PC-BERLIN-01 as a previous engine run left it.
 INSERT INTO "UEMDeviceRolloutProgressGeneralClass" VALUES
 ('a0000000-0000-0000-0000-000000000001', '20000000-0000-0000-0000-000000000001', 4, 2, 50);
+
+-- Details of the actions that the UEM console ran (one row per operation, its status and result as JSON).
+CREATE TABLE "UEMActionDetails" ("ID" uuid PRIMARY KEY, "GroupActionsId" uuid, "ActionStatus" integer, "ActionContractId" uuid,
+  "ActionName" text, "ActionData" text, "Active" boolean, "CreatedDate" timestamp, "ModifiedDate" timestamp);

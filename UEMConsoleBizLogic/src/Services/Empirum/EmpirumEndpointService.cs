@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using Valnonex.UEMConsole.Common.Add;
 using Valnonex.UEMConsole.Common.EmpirumCoreService;
 using Valnonex.UEMConsole.Contracts.Models.Empirum;
 using Valnonex.UEMConsole.Contracts.Models.Enums.Empirum;
@@ -29,20 +31,55 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Empirum
         {
             get
             {
-                var settings = _settingsService.Get();
-                var address = new EndpointAddress(EmpirumEndpointPathes.Create(settings).CoreServicePath);
-                var client = new CoreServiceClient(Binding(settings.EmpirumSettings.Protocol), address);
                 try
                 {
-                    client.GetEmpirumApiVersion(new EmpirumApiVersionRequest());
-                    client.Close();
+                    Call(client => client.GetEmpirumApiVersion(new EmpirumApiVersionRequest()));
                     return true;
                 }
                 catch (Exception e) when (e is CommunicationException || e is TimeoutException)
                 {
-                    client.Abort();
                     return false;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Runs an action (Activate, Deactivate) on the objects; the response names the objects that failed.
+        /// </summary>
+        public CoreResponse PerformAction(IEnumerable<CoreObject> objects, EmpirumActionType empirumActionType, Dictionary<string, string> actionProps) =>
+            Call(client => client.PerformAction(new ActionCoreRequest
+            {
+                Action = empirumActionType.ToDescriptionString(),
+                Objects = objects.ToArray(),
+                Properties = actionProps
+            }));
+
+        /// <summary>
+        /// The value of an Empirum variable of an object, e.g. of a computer.
+        /// </summary>
+        public string GetVariableValue(string objectId, VarObjecttype objectType, string variableName) =>
+            Call(client => client.GetVariableValue(new GetVariableValueRequest
+            {
+                ObjectID = objectId,
+                ObjectType = objectType,
+                VariableName = variableName
+            })).Value;
+
+        T Call<T>(Func<CoreServiceClient, T> call)
+        {
+            var settings = _settingsService.Get();
+            var client = new CoreServiceClient(Binding(settings.EmpirumSettings.Protocol),
+                new EndpointAddress(EmpirumEndpointPathes.Create(settings).CoreServicePath));
+            try
+            {
+                var result = call(client);
+                client.Close();
+                return result;
+            }
+            catch
+            {
+                client.Abort();
+                throw;
             }
         }
 
@@ -57,12 +94,11 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Empirum
             }
         }
 
-        // The operations below belong to the Empirum actions, which are not joined in this build yet.
-        static NotSupportedException NotJoined() => new NotSupportedException("The Empirum actions are not joined in this build.");
+        // The operations below serve the Empirum objects' editing, which no job of this build calls.
+        static NotSupportedException NotJoined() => new NotSupportedException("Editing Empirum objects is not joined in this build.");
 
         public int? GetClientId(string name, string domain) => throw NotJoined();
 
-        public CoreResponse PerformAction(IEnumerable<CoreObject> objects, EmpirumActionType empirumActionType, Dictionary<string, string> actionProps) => throw NotJoined();
 
         public CoreFilterResponse GetObject(CoreObjectFilter[] filters) => throw NotJoined();
 
