@@ -87,9 +87,9 @@ namespace Valnonex.UEMConsole.Service
             if (serviceType == typeof(Hosting.Contracts.IDependencyResolver)) return this;
             if (serviceType == typeof(IServiceStoreDeviceService)) return new ServiceStoreDeviceService(this);
             if (serviceType == typeof(IServiceStoreUEMSettingsService)) return new ServiceStoreUEMSettingsService();
-            if (serviceType == typeof(IEmpirumEndpointService)) return new EmpirumEndpointService(new ServiceStoreUEMSettingsService());
-            if (serviceType == typeof(IEmpirumDeviceActionService)) return new EmpirumDeviceActionService(new EmpirumEndpointService(new ServiceStoreUEMSettingsService()));
-            if (serviceType == typeof(IEmpirumAssignmentGroupActionService)) return new EmpirumAssignmentGroupActionService(new EmpirumEndpointService(new ServiceStoreUEMSettingsService()));
+            if (serviceType == typeof(IEmpirumEndpointService)) return new EmpirumEndpointService(Resolve<IServiceStoreUEMSettingsService>());
+            if (serviceType == typeof(IEmpirumDeviceActionService)) return new EmpirumDeviceActionService(Resolve<IEmpirumEndpointService>());
+            if (serviceType == typeof(IEmpirumAssignmentGroupActionService)) return new EmpirumAssignmentGroupActionService(Resolve<IEmpirumEndpointService>());
             if (serviceType == typeof(IUEMActionsManager)) return _actionsManager;
             if (typeof(IHttpController).IsAssignableFrom(serviceType) && !serviceType.IsAbstract)
             {
@@ -98,6 +98,8 @@ namespace Valnonex.UEMConsole.Service
             }
             return null;
         }
+
+        T Resolve<T>() => (T)GetService(typeof(T));
 
         public IEnumerable<object> GetServices(Type serviceType) => Enumerable.Empty<object>();
 

@@ -54,17 +54,13 @@ namespace update4u.SPS.DataLayer
         {
             var className = SPSDataEngineSchemaReader.ClassGetNameFromID(classId);
             var translator = new AsqlTranslator(className);
-            var sql = $"SELECT {translator.Translate(columns)} FROM \"{className}\"";
-            if (!string.IsNullOrWhiteSpace(where)) sql += " WHERE " + translator.Translate(where);
-            using (var connection = new NpgsqlConnection(ConnectionString))
-            using (var command = new NpgsqlCommand(sql, connection))
+            var sql = $"SELECT {translator.Translate(columns)} FROM \"{className}\"" + WhereClause(translator, where);
+            return Run(sql, translator.Parameters, command =>
             {
-                foreach (var parameter in translator.Parameters) command.Parameters.Add(parameter);
-                connection.Open();
                 var table = new DataTable(className);
                 using (var reader = command.ExecuteReader()) table.Load(reader);
                 return table;
-            }
+            });
         }
 
         /// <summary>Adds one row of a class; the keys are attribute paths of the query language.</summary>
@@ -74,7 +70,8 @@ namespace update4u.SPS.DataLayer
             var translator = new AsqlTranslator(className);
             var columns = values.Keys.Select(translator.Translate).ToList();
             var parameters = values.Values.Select((value, i) => new NpgsqlParameter("v" + i, value ?? DBNull.Value)).ToList();
-            Execute($"INSERT INTO \"{className}\" ({string.Join(", ", columns)}) VALUES ({string.Join(", ", parameters.Select(p => "@" + p.ParameterName))})", parameters);
+            Run($"INSERT INTO \"{className}\" ({string.Join(", ", columns)}) VALUES ({string.Join(", ", parameters.Select(p => "@" + p.ParameterName))})",
+                parameters, command => command.ExecuteNonQuery());
         }
 
         /// <summary>Removes the rows of a class that match the where-clause (all rows when it is empty).</summary>
@@ -82,19 +79,20 @@ namespace update4u.SPS.DataLayer
         {
             var className = SPSDataEngineSchemaReader.ClassGetNameFromID(classId);
             var translator = new AsqlTranslator(className);
-            var sql = $"DELETE FROM \"{className}\"";
-            if (!string.IsNullOrWhiteSpace(where)) sql += " WHERE " + translator.Translate(where);
-            Execute(sql, translator.Parameters);
+            Run($"DELETE FROM \"{className}\"" + WhereClause(translator, where), translator.Parameters, command => command.ExecuteNonQuery());
         }
 
-        static void Execute(string sql, IEnumerable<NpgsqlParameter> parameters)
+        static string WhereClause(AsqlTranslator translator, string where) =>
+            string.IsNullOrWhiteSpace(where) ? "" : " WHERE " + translator.Translate(where);
+
+        static T Run<T>(string sql, IEnumerable<NpgsqlParameter> parameters, Func<NpgsqlCommand, T> run)
         {
             using (var connection = new NpgsqlConnection(ConnectionString))
             using (var command = new NpgsqlCommand(sql, connection))
             {
                 foreach (var parameter in parameters) command.Parameters.Add(parameter);
                 connection.Open();
-                command.ExecuteNonQuery();
+                return run(command);
             }
         }
 

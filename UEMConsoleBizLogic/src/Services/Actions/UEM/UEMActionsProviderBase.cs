@@ -25,6 +25,9 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Actions.UEM
 
         protected IDependencyResolver Resolver { get; }
 
+        /// <summary>The contract of the asynchronous operations that the actions answer with.</summary>
+        protected static Guid ActionContractId { get; } = new Guid(new AsyncOperationResult().AsyncOperationContract);
+
         protected abstract IUEMActionProvider CreateAction(EmpirumActionType action, string actionName, Guid id, string additionalParams);
 
         public bool IsExistAction(string actionName) => Action(actionName) != null;

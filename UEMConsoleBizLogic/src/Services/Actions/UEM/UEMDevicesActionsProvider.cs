@@ -27,7 +27,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Actions.UEM
             {
                 Id = id.ToString(),
                 OperationName = actionName,
-                ActionContractId = new Guid(new AsyncOperationResult().AsyncOperationContract),
+                ActionContractId = ActionContractId,
                 DeviceDetails = device,
                 AdditionalParams = additionalParams
             };

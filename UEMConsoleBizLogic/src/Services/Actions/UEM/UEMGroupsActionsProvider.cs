@@ -38,7 +38,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Actions.UEM
             {
                 Id = id.ToString(),
                 OperationName = actionName,
-                ActionContractId = new Guid(new AsyncOperationResult().AsyncOperationContract),
+                ActionContractId = ActionContractId,
                 GroupDetails = group,
                 AdditionalParams = additionalParams
             };
