@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 read -r version cluster _ < <(pg_lsclusters -h | head -1)
-pg_conftool "$version" "$cluster" set listen_addresses 127.0.0.1
+sed -i "s/^#\?listen_addresses *=.*/listen_addresses = '127.0.0.1'/" "/etc/postgresql/$version/$cluster/postgresql.conf"
 pg_ctlcluster "$version" "$cluster" status >/dev/null || pg_ctlcluster "$version" "$cluster" start
 as_postgres() { su postgres -c "$1"; }
 as_postgres "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname = 'uem'\"" | grep -q 1 \
