@@ -13,6 +13,15 @@ namespace update4u.SPS.Utility
         public static int ParseInt(object value) =>
             value == null || value is DBNull ? 0
             : int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : 0;
+
+        public static string ParseString(object value, string defaultValue) =>
+            value == null || value is DBNull ? defaultValue : Convert.ToString(value, CultureInfo.InvariantCulture);
+
+        public static Guid ParseGuid(object value, Guid defaultValue) =>
+            Guid.TryParse(ParseString(value, null), out var guid) ? guid : defaultValue;
+
+        public static bool ParseBool(object value, bool defaultValue) =>
+            bool.TryParse(ParseString(value, null)?.Trim(), out var flag) ? flag : defaultValue;
     }
 
     public static class HtmlSanitizer
@@ -30,5 +39,17 @@ namespace update4u.SPS.Utility
             html = Events.Replace(html, "");
             return Links.Replace(html, "$1=\"\"");
         }
+    }
+}
+
+namespace talnerex.SPS.Utility
+{
+    public static class ConvertHelper
+    {
+        public static string ParseString(object value, string defaultValue) => update4u.SPS.Utility.ConvertHelper.ParseString(value, defaultValue);
+
+        public static Guid ParseGuid(object value, Guid defaultValue) => update4u.SPS.Utility.ConvertHelper.ParseGuid(value, defaultValue);
+
+        public static bool ParseBool(object value, bool defaultValue) => update4u.SPS.Utility.ConvertHelper.ParseBool(value, defaultValue);
     }
 }

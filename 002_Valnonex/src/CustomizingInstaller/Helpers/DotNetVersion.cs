@@ -48,6 +48,14 @@ namespace CustomizingInstaller.Helpers
 		}
 
 		/// <summary>
+		/// The highest installed .Net-Framework version, or null when none is found.
+		/// </summary>
+		public static Version HighestVersion()
+		{
+			return NetVersions.FirstOrDefault(a => a.Installed)?.VersionValue;
+		}
+
+		/// <summary>
 		/// Query the installed .Net framework versions.
 		/// </summary>
 		public static DotNetVersion[] NetVersions

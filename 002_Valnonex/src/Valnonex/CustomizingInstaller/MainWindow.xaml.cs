@@ -7,8 +7,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using CustomizingInstaller.Helpers;
 using Valnonex.CustomizingInstaller.Controls;
-using Valnonex.CustomizingInstaller.DataContracts.Certificate;
+using static Valnonex.CustomizingInstaller.DataContracts.Certificate;
 using Valnonex.CustomizingInstaller.Utility;
 using static Valnonex.CustomizingInstaller.Utility.Operations;
 

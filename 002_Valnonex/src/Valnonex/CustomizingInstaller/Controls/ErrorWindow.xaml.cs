@@ -31,7 +31,7 @@ namespace Valnonex.CustomizingInstaller.Controls
             proceed &= allowProceed;
 
             (proceed ? (ButtonBase)ProceedButton : AbortButton).FontWeight = FontWeights.Bold;
-            (proceed ? (ButtonBase)ProceedButton : AbortButton).IsDefault = true;
+            (proceed ? ProceedButton : AbortButton).IsDefault = true;
             // Hidden rather than Collapsed, so the button keeps its space and Abort stays where it
             // is.
             ProceedButton.Visibility = allowProceed ? Visibility.Visible : Visibility.Hidden;

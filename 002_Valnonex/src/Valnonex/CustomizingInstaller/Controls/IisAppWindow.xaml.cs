@@ -6,7 +6,7 @@
  */
 using System.Windows;
 using Valnonex.CustomizingInstaller.Utility;
-using Valnonex.CustomizingInstaller.Utility.Operations;
+using static Valnonex.CustomizingInstaller.Utility.Operations;
 
 namespace Valnonex.CustomizingInstaller.Controls
 {

@@ -13,8 +13,6 @@ using System.ComponentModel;
 namespace Valnonex.CustomizingInstaller.Utility
 {
 
-    /* How to retrieve an enumeration's Value, Description, and/or Integer */
-    public enum EnumStringChoice { Standard, StandardWithBlanks, Integer, Description, IntegerAndDescription, DescriptionAndInteger }
 
     /// <summary>
     /// Kind of a configuration entry
@@ -209,7 +207,8 @@ namespace Valnonex.CustomizingInstaller.Utility
         AllSigned = 0,        // Only scripts signed by Code Signing with trusted certificates can run
         RemoteSigned = 1,     // Downloaded, unsigned scripts can't run 
         Unrestricted = 2,     // Unsigned scripts can run after a warning
-        Bypass = 3            // Nothing is blocked or warned        
+        Bypass = 3,           // Nothing is blocked or warned
+        Undefined = -1        // No policy required: the machine's own stays
     };
 
     /// <summary>

@@ -25,7 +25,7 @@ namespace Valnonex.CustomizingInstaller.Utility
         public string DisplayName { get; set; }
 
         [XmlIgnore]
-        public string FullName => (Context == CustomizingContext.None ? "" : Context.ToString(EnumStringChoice.Description) + " ") + DisplayName;
+        public string FullName => (Context == CustomizingContext.Unspecified ? "" : Context.ToString(EnumStringChoice.Description) + " ") + DisplayName;
 
         [XmlIgnore]
         public List<SchemaCollectionItem> SchemaItems = new List<SchemaCollectionItem>();
