@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Management;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
 	internal class Cluster
 	{

@@ -7,7 +7,7 @@ using update4u.SPS.Config;
 using update4u.SPS.DataLayer;
 using update4u.SPS.Security;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
 	public class DataLayerHelper
 	{

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
     public class DescComparer<T> : IComparer<T>
     {

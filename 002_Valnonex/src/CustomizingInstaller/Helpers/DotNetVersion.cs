@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Microsoft.Win32;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
 	public class DotNetVersion
 	{

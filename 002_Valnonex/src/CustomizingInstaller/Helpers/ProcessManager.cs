@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Deployment.Application;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
     public class ProcessManager
     {

@@ -1,7 +1,7 @@
 using System;
 using update4u.SPS.DataLayer;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
     public class SchemaUpdateManager
     {

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.ServiceProcess;
 using CustomizingInstaller;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
     class ServiceManager
     {

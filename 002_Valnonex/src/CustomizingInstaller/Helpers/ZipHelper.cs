@@ -3,7 +3,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 using System.Diagnostics;
 
-namespace CustomizingInstaller.Helpers
+namespace Valnonex.CustomizingInstaller.Utility
 {
     public class ZipHelper
     {

@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using CustomizingInstaller.Helpers;
 using Valnonex.CustomizingInstaller.Controls;
 using static Valnonex.CustomizingInstaller.DataContracts.Certificate;
 using Valnonex.CustomizingInstaller.Utility;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Media;
 using System.Xml.Serialization;
-using CustomizingInstaller.Helpers;
 using Microsoft.Win32;
 using Valnonex.CustomizingInstaller.DataContracts;
 using Valnonex.CustomizingInstaller.Hosts;
