@@ -18,6 +18,7 @@ namespace Valnonex.CustomizingInstaller
       if (Operations.Unattended)
       {
         Operations.Run();
+        Shutdown(); // no window was opened, so nothing else would end the program
       }
       else
       {
