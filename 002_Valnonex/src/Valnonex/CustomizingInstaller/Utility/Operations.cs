@@ -550,17 +550,18 @@ namespace Valnonex.CustomizingInstaller.Utility
                 var arguments = powerShell
                     ? $"-ExecutionPolicy {Configuration.PowerShellExecutionPolicy.Required} -File \"{executable.PowerShell}\" {executable.Arguments}"
                     : executable.Arguments;
+                var call = executable.EffectiveOperation == ExecutableOperation.Call;
                 var info = new ProcessStartInfo(command, arguments ?? "")
                 {
                     WorkingDirectory = Directory.Exists(directory) ? directory : Environment.CurrentDirectory,
                     UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
+                    RedirectStandardOutput = call,
+                    RedirectStandardError = call,
                     CreateNoWindow = true
                 };
                 using (var process = Process.Start(info))
                 {
-                    if (executable.EffectiveOperation != ExecutableOperation.Call)
+                    if (!call)
                     {
                         result.Return = true;
                         return result;
