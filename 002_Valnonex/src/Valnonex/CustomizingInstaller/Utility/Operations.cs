@@ -405,8 +405,9 @@ namespace Valnonex.CustomizingInstaller.Utility
                     var themeListener = OperationsLogger.CreateTraceListener();
                     foreach (var theme in Configuration.Themes ?? new Theme[0])
                     {
-                        var source = Path.Combine(SourceDir, theme.Folder.Replace('\\', Path.DirectorySeparatorChar));
-                        var themesDir = Path.GetDirectoryName(Path.Combine(TargetDir, theme.Folder.Replace('\\', Path.DirectorySeparatorChar)));
+                        var folder = theme.Folder.Replace('\\', Path.DirectorySeparatorChar);
+                        var source = Path.Combine(SourceDir, folder);
+                        var themesDir = Path.GetDirectoryName(Path.Combine(TargetDir, folder));
                         if (!Directory.Exists(source) || !Directory.Exists(themesDir))
                         {
                             if (!Problem(OperationsLoggingLevel.Warn, $"Theme folder '{(Directory.Exists(source) ? themesDir : source)}' does not exist."))
