@@ -201,6 +201,7 @@ namespace Valnonex.CustomizingInstaller.Utility
         {
             var programDir = AppDomain.CurrentDomain.BaseDirectory;
             Unattended = false;
+            OperationsLogger.DebugEnabled = false;
             ConfigurationFile = Path.Combine(programDir, ConfigurationFileName);
             TargetDir = null;
             foreach (var arg in args ?? new string[0])
