@@ -297,8 +297,7 @@ namespace BRIRITIX
 
         public static bool IsNumInString(string CustomString)
         {
-            int Result;
-            bool Itis = int.TryParse(CustomString, out Result);
+            bool Itis = CustomString.Any(char.IsDigit);
 
             return Itis;
         }

@@ -86,7 +86,6 @@ namespace BRIRITIX.MobileIron
             csvToWrite = "MobileIronSitConfigurationID;DeviceUUID;LabelID;RequestTimeStamp\r\n" + csvToWrite;
 
 
-            if (!File.Exists(fileDeviceLabels))
             {
                 try
                 {
@@ -120,7 +119,7 @@ namespace BRIRITIX.MobileIron
                     Successfully.Set(context, false);
                 }
 
-            } // if (!File.Exists(fileDeviceLabels)) 
+            }
         }
     }
 }

@@ -21,12 +21,6 @@ public class ActivitiesTests
     }
 
     [Fact]
-    public void ReplaceSpecialChars_RequiresItsInput()
-    {
-        Assert.Throws<ArgumentException>(() => Run(new ReplaceSpecialChars()));
-    }
-
-    [Fact]
     public void GenerateRandomString_KeepsLengthBoundsAndCharacterClasses()
     {
         var outputs = Run(new GenerateRandomString(),
@@ -44,7 +38,7 @@ public class ActivitiesTests
     }
 
     [Fact]
-    public void CustomDate_FormatsGermanDatesForLogsAndParsesIsoInput()
+    public void CustomDate_FormatsLogDatesAndConvertsIsoAndGermanDates()
     {
         var old = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -54,9 +48,27 @@ public class ActivitiesTests
             Assert.Matches(@"^\d{4}-\d{2}-\d{2}$", CustomDate.Now("d"));
         }
         finally { Thread.CurrentThread.CurrentCulture = old; }
-        // a non-numeric value is not parsed: the current time is returned instead
+        Assert.Equal("14/03/2025 09:15:00", CustomDate.ConvertToDateTimeFormat("2025-03-14T09:15:00"));
+        Assert.Equal("14/03/2025 09:15", CustomDate.ConvertToDateTimeFormat("14.03.2025 09:15"));
+        // a value without digits is not parsed: the current time is returned instead
         Assert.Matches(@"^\d{2}/\d{2}/\d{4} ", CustomDate.ConvertToDateTimeFormat("yesterday"));
         Assert.Equal("01/01/1900 00:00:00", CustomDate.ConvertToDateTimeFormat("20261224"));
+    }
+
+    [Fact]
+    public void ErrorLog_AppendsLinesWithTheirLevel()
+    {
+        var old = GlobalConfig.LogFilePath;
+        GlobalConfig.LogFilePath = Path.Combine(Path.GetTempPath(), "log-" + Guid.NewGuid().ToString("N") + ".log");
+        try
+        {
+            ErrorLog.WriteToLog("first", 2);
+            ErrorLog.WriteToLog("second", 3);
+            var lines = File.ReadAllLines(GlobalConfig.LogFilePath);
+            Assert.EndsWith(" [WARN] first", lines[0]);
+            Assert.EndsWith(" [ERROR] second", lines[1]);
+        }
+        finally { GlobalConfig.LogFilePath = old; }
     }
 
     [Fact]

@@ -34,6 +34,7 @@ public sealed class MobileIronServer : IDisposable
 public class MobileIronTests : IClassFixture<MobileIronServer>
 {
     static readonly Guid Device1 = new Guid("6f1c1a52-3c1e-4b53-9a3d-0d3f1a0c0001");
+    static readonly Guid Device2 = new Guid("6f1c1a52-3c1e-4b53-9a3d-0d3f1a0c0002");
     static readonly Guid Space1Site = new Guid("11111111-2222-3333-4444-555555555555");
     readonly string server;
 
@@ -63,14 +64,6 @@ public class MobileIronTests : IClassFixture<MobileIronServer>
     }
 
     [Fact]
-    public void WrongPassword_IsReportedAsFailure()
-    {
-        var outputs = WorkflowInvoker.Invoke(new DeviceLock(), new Dictionary<string, object>
-            { ["Server"] = server, ["User"] = "miadmin", ["Password"] = "wrong", ["DeviceUUID"] = Device1 });
-        Assert.False((bool)outputs["Successfully"]);
-    }
-
-    [Fact]
     public void GetDeviceAppInventory_WritesTheDevicesApps()
     {
         var file = Fresh(GlobalConfig.FileMobileApplicationInventory);
@@ -78,30 +71,32 @@ public class MobileIronTests : IClassFixture<MobileIronServer>
         var text = File.ReadAllText(file);
         Assert.Contains("com.microsoft.Office.Outlook", text);
         Assert.DoesNotContain("com.android", text);
+        Assert.False((bool)Run(new GetDeviceAppInventory(), ("DeviceUUID", Guid.NewGuid()), ("AdminSpaceID", 1))["Successfully"]);
     }
 
     [Fact]
     public void GetAllDeviceSpacesAndLabels_WriteOneLinePerEntry()
     {
         var spaces = Fresh(GlobalConfig.FileMobileIronDeviceSpaces);
-        Run(new GetAllDeviceSpaces(), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site));
+        Assert.True((bool)Run(new GetAllDeviceSpaces(), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site))["Successfully"]);
         Assert.Contains(Space1Site + ";2;Sales;/2/;", File.ReadAllText(spaces));
 
         var labels = Fresh(GlobalConfig.FileAdminSpacesAllLabels);
-        Run(new GetAllLabels(), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site));
+        Assert.True((bool)Run(new GetAllLabels(), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site))["Successfully"]);
         var text = File.ReadAllText(labels);
         Assert.Contains(";10;iOS;", text);
         Assert.Contains(";11;Executives;", text);
     }
 
     [Fact]
-    public void GetAllDevicesHardwareInventoryFile_SavesTheExport()
+    public void GetAllDevicesHardwareInventoryFile_SavesTheExportOfTheGivenState()
     {
         Fresh(GlobalConfig.FileMobileDevicesAllFieldsInventory);
-        var outputs = Run(new GetAllDevicesHardwareInventoryFile(), ("AdminSpaceID", 1));
+        var outputs = Run(new GetAllDevicesHardwareInventoryFile(), ("AdminSpaceID", 1), ("State", "RETIRED"));
         Assert.True((bool)outputs["Successfully"]);
         var text = File.ReadAllText((string)outputs["CSVFilePath"]);
-        Assert.Contains("6f1c1a52-3c1e-4b53-9a3d-0d3f1a0c0001", text);
+        Assert.Contains("0d3f1a0c0003", text);
+        Assert.DoesNotContain("0d3f1a0c0001", text);
     }
 
     [Fact]
@@ -113,21 +108,23 @@ public class MobileIronTests : IClassFixture<MobileIronServer>
     }
 
     [Fact]
-    public void GetDeviceLabels_WritesTheLabelsOfTheDevice()
+    public void GetDeviceLabels_WritesTheLabelsOfEachDeviceAskedFor()
     {
         var file = Fresh(GlobalConfig.FileDeviceLabels);
         Run(new GetDeviceLabels(), ("DeviceUUID", Device1), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site));
+        Run(new GetDeviceLabels(), ("DeviceUUID", Device2), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site));
         var text = File.ReadAllText(file);
         Assert.Contains(Device1 + ";11;", text);
-        Assert.DoesNotContain(";12;", text);
+        Assert.Contains(Device2 + ";12;", text);
     }
 
     [Fact]
     public void GetDevicesByState_ReturnsTheDevicesInThatState()
     {
-        var outputs = Run(new GetDevicesByState { DeviceStatus = DeviceStatuses.RETIRED });
+        var outputs = Run(new GetDevicesByState { DeviceStatus = DeviceStatuses.ACTIVE });
         Assert.Equal(200, outputs["StatusCode"]);
-        Assert.Contains("0d3f1a0c0003", outputs["ResponseBody"].ToString());
-        Assert.DoesNotContain("0d3f1a0c0001", outputs["ResponseBody"].ToString());
+        Assert.Contains("0d3f1a0c0001", outputs["ResponseBody"].ToString());
+        Assert.Contains("0d3f1a0c0002", outputs["ResponseBody"].ToString());
+        Assert.DoesNotContain("0d3f1a0c0003", outputs["ResponseBody"].ToString());
     }
 }

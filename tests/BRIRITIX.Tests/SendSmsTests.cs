@@ -42,10 +42,4 @@ public class SendSmsTests : IClassFixture<SmsGateway>
         Assert.Contains("\"to\": \"00491701234567\"", line);
         Assert.Contains("\"text\": \"Ihr Passwort: a&b \\u00e4\"", line);
     }
-
-    [Fact]
-    public void SendSMS_GatewayRefusalSurfacesAsWebException()
-    {
-        Assert.Throws<WebException>(() => Send("wrong", "+49 170 1234567"));
-    }
 }

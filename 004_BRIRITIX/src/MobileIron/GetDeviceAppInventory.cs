@@ -88,11 +88,12 @@ namespace BRIRITIX.MobileIron
             if (jsonReqObj.StatusCode == 200)
             {
                 // Stelle aktuelles Ergebnis an Datensatz voran und Speichere Datei ab. CSV-Datei.
-                httpString.HttpReqResponseBody = fileDeviceAppInventBody + MobileIronFunctions.ReadDeviceAppInventoryData(jsonReqObj);
+                string apps = MobileIronFunctions.ReadDeviceAppInventoryData(jsonReqObj);
+                httpString.HttpReqResponseBody = fileDeviceAppInventBody + apps;
                 MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpString);
 
-                //Erfolgreich
-                this.Successfully.Set(context, MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpString));
+                //Erfolgreich, wenn der Server die Inventur meldet (kein Fehlertext)
+                this.Successfully.Set(context, apps != null && MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpString));
             }
             else
             {

@@ -97,7 +97,7 @@ namespace BRIRITIX.MobileIron
 
                         httpOutputKVPObject.HttpReqResponseBody = body;
 
-                        MobileIronFunctions.SaveHttpReqObjToFile(strFileMobileIronDeviceSpaces, httpOutputKVPObject);
+                        this.Successfully.Set(context, MobileIronFunctions.SaveHttpReqObjToFile(strFileMobileIronDeviceSpaces, httpOutputKVPObject));
                     }
                     else
                     {

@@ -28,7 +28,7 @@ namespace BRIRITIX.MobileIron
         public InArgument<int> AdminSpaceID { get; set; }
 
         [Category("01 Server Options")]
-        public OutArgument<String> State { get; set; }
+        public InArgument<String> State { get; set; }
 
 
         [Category("02 Response")]

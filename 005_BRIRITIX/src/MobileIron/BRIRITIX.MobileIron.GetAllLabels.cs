@@ -96,7 +96,7 @@ namespace BRIRITIX.MobileIron
 
                         httpOutputKVPObject.HttpReqResponseBody = body;
 
-                        MobileIronFunctions.SaveHttpReqObjToFile(strFileSpacesAllLabels, httpOutputKVPObject);
+                        this.Successfully.Set(context, MobileIronFunctions.SaveHttpReqObjToFile(strFileSpacesAllLabels, httpOutputKVPObject));
                     }
                     else
                     {

@@ -67,13 +67,6 @@ namespace BRIRITIX.MobileIron
             string TestString = String.Empty;
             TestString = TestString + @"Total Count:" + JSONFile.HttpReqResponseBody["totalCount"]?.ToString() + "\r\n" + "\r\n";
 
-            JsonObject ObjLabels = (JsonObject)JSONFile.HttpReqResponseBody["devices"]["device"];
-
-            MobileDevice mobileDevice = new MobileDevice();
-            foreach (var item in ObjLabels.Keys)
-            {
-                mobileDevice = JsonConvert.DeserializeObject<MobileDevice>(ObjLabels.ToString());
-            }
             foreach (var dynEntry in JSONFile.HttpReqResponseBody)
             {
                 TestString = TestString + @dynEntry.Key + ":" + @JSONFile.HttpReqResponseBody[dynEntry.Key]?.ToString() + "\r\n";
@@ -337,7 +330,6 @@ namespace BRIRITIX.MobileIron
                 try
                 {
 
-                    apps = (JsonArray)JSONFile.HttpReqResponseBody["results"][0]["appInventory"];
                     Message = JSONFile.HttpReqResponseBody["messages"][0]["type"].ToString();
                 }
                 catch (KeyNotFoundException ErrorMessage)
@@ -347,6 +339,7 @@ namespace BRIRITIX.MobileIron
 
                 if (Message == "\"Info\"")
                 {
+                    apps = (JsonArray)JSONFile.HttpReqResponseBody["results"][0]["appInventory"];
                     MobileApplication MobileApplication = new MobileApplication();
                     //this is a collection of JsonValue objects
                     foreach (JsonValue app in apps)
@@ -404,6 +397,7 @@ namespace BRIRITIX.MobileIron
                     ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["type"].ToString(), 1);
                     ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["messageKey"].ToString(), 1);
                     ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["localizedMessage"].ToString(), 1);
+                    TestString = null;
                 }
             }
             catch (Exception ErrorMessage)
