@@ -6,7 +6,8 @@
 // SimpleLoad answers from a local PostgreSQL database (connection string from the appSetting
 // "SPSDataEngineConnection"; schema and rows in data/dataengine.sql): AsqlTranslator turns the
 // query language's columns and where-clause into SQL over one flat table per class, and each quoted
-// literal into a parameter. SimpleInsert and SimpleDelete write the same tables, with parameters.
+// literal into a parameter. SimpleDelete removes rows of the same tables; objects (SPSObject) are
+// written to them by their fragments, one row per fragment, with parameters.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -63,17 +64,6 @@ namespace update4u.SPS.DataLayer
             });
         }
 
-        /// <summary>Adds one row of a class; the keys are attribute paths of the query language.</summary>
-        public static void SimpleInsert(Guid classId, IDictionary<string, object> values)
-        {
-            var className = SPSDataEngineSchemaReader.ClassGetNameFromID(classId);
-            var translator = new AsqlTranslator(className);
-            var columns = values.Keys.Select(translator.Translate).ToList();
-            var parameters = values.Values.Select((value, i) => new NpgsqlParameter("v" + i, value ?? DBNull.Value)).ToList();
-            Run($"INSERT INTO \"{className}\" ({string.Join(", ", columns)}) VALUES ({string.Join(", ", parameters.Select(p => "@" + p.ParameterName))})",
-                parameters, command => command.ExecuteNonQuery());
-        }
-
         /// <summary>Removes the rows of a class that match the where-clause (all rows when it is empty).</summary>
         public static void SimpleDelete(Guid classId, string where)
         {
@@ -85,7 +75,7 @@ namespace update4u.SPS.DataLayer
         static string WhereClause(AsqlTranslator translator, string where) =>
             string.IsNullOrWhiteSpace(where) ? "" : " WHERE " + translator.Translate(where);
 
-        static T Run<T>(string sql, IEnumerable<NpgsqlParameter> parameters, Func<NpgsqlCommand, T> run)
+        internal static T Run<T>(string sql, IEnumerable<NpgsqlParameter> parameters, Func<NpgsqlCommand, T> run)
         {
             using (var connection = new NpgsqlConnection(ConnectionString))
             using (var command = new NpgsqlCommand(sql, connection))
@@ -136,20 +126,89 @@ namespace update4u.SPS.DataLayer
 
 namespace update4u.SPS.DataLayer
 {
-    // One object of a type, read from data/<type name>.xml by its ID.
+    // One object of a type: its fragments, one DataTable per class named by it. An object read by
+    // ObjectRequest comes from data/<type name>.xml (the rows whose ID is the object's); a created one
+    // gets the columns of each class's table in the data engine's database, and Update inserts the
+    // fragments added since the last Update into those tables.
     public class SPSObject
     {
-        public SPSObject(DataRow row) { Row = row; }
+        readonly Guid _objectId;
+        readonly DataSet _fragments;
 
-        public DataRow Row { get; }
+        internal SPSObject(Guid objectId, DataSet fragments)
+        {
+            _objectId = objectId;
+            _fragments = fragments;
+        }
+
+        /// <summary>The object's fragment of a class; a created object gets it with the object's ID.</summary>
+        public DataRow this[string fragment]
+        {
+            get
+            {
+                var table = Table(fragment);
+                if (table.Rows.Count == 0) AddFragment(fragment, CreateFragment(fragment, _objectId));
+                return table.Rows[0];
+            }
+        }
+
+        /// <summary>A new fragment of a class that holds several per object; AddFragment adds it.</summary>
+        public DataRow CreateFragment(string fragment, Guid id)
+        {
+            var row = Table(fragment).NewRow();
+            row["ID"] = id;
+            if (row.Table.Columns.Contains("Expression-ObjectID")) row["Expression-ObjectID"] = _objectId;
+            return row;
+        }
+
+        public void AddFragment(string fragment, DataRow row) => Table(fragment).Rows.Add(row);
+
+        public void Update()
+        {
+            foreach (DataTable table in _fragments.Tables)
+            {
+                foreach (var row in table.Rows.Cast<DataRow>().Where(r => r.RowState == DataRowState.Added))
+                {
+                    var columns = table.Columns.Cast<DataColumn>().Where(c => !row.IsNull(c)).ToList();
+                    var parameters = columns.Select((c, i) => new NpgsqlParameter("v" + i, row[c])).ToList();
+                    FragmentRequestBase.Run($"INSERT INTO \"{table.TableName}\" ({string.Join(", ", columns.Select(c => "\"" + c.ColumnName + "\""))}) " +
+                        $"VALUES ({string.Join(", ", parameters.Select(p => "@" + p.ParameterName))})", parameters, command => command.ExecuteNonQuery());
+                }
+            }
+            _fragments.AcceptChanges();
+        }
+
+        DataTable Table(string fragment)
+        {
+            if (!_fragments.Tables.Contains(fragment))
+            {
+                _fragments.Tables.Add(FragmentRequestBase.Run($"SELECT * FROM \"{fragment}\" LIMIT 0", new NpgsqlParameter[0], command =>
+                {
+                    var table = new DataTable(fragment);
+                    using (var reader = command.ExecuteReader()) table.Load(reader);
+                    return table;
+                }));
+            }
+            return _fragments.Tables[fragment];
+        }
+    }
+
+    public static class ObjectBroker
+    {
+        public static SPSObject CreateObject(Guid typeId, Guid objectId) => new SPSObject(objectId, new DataSet());
     }
 
     public static class ObjectRequest
     {
         public static SPSObject GetSPSObject(Guid typeId, Guid objectId)
         {
-            var rows = FragmentRequestBase.Read(SPSDataEngineSchemaReader.TypeGetNameFromID(typeId), $"ID = '{objectId}'", null).Rows;
-            return rows.Count == 0 ? null : new SPSObject(rows[0]);
+            var stored = new DataSet();
+            stored.ReadXml(Path.Combine(FragmentRequestBase.DataDirectory, SPSDataEngineSchemaReader.TypeGetNameFromID(typeId) + ".xml"), XmlReadMode.ReadSchema);
+            foreach (DataTable table in stored.Tables)
+            {
+                foreach (var row in table.Rows.Cast<DataRow>().Where(r => !r["ID"].Equals(objectId)).ToList()) table.Rows.Remove(row);
+            }
+            return stored.Tables.Cast<DataTable>().Any(t => t.Rows.Count > 0) ? new SPSObject(objectId, stored) : null;
         }
     }
 }

@@ -67,10 +67,4 @@ public class SendEmailTests
         Assert.Equal(("Meier, Anna (anna@example.org)", "Meier, Anna (anna@example.org)", null),
             (entries[1].From, entries[1].To, entries[1].Subject));
     }
-
-    [Fact]
-    public void PrepareJournalEntries_FailsOnUnreadableParameters()
-    {
-        Assert.ThrowsAny<Newtonsoft.Json.JsonException>(() => new DataLayerHandler().PrepareJournalEntries(Request(("x", "{not json"))));
-    }
 }

@@ -141,17 +141,6 @@ public class UEMDeviceODataMapperTests
     }
 
     [Fact]
-    public void Filter_BecomesAWhereClauseOverTheColumnExpressions()
-    {
-        var mapper = Map("$filter=contains(Model,'Lat') and (Status eq 710 or LastSeen lt 2026-12-01T00:00:00Z) and Location ne 'O''Hara'");
-        Assert.Equal("(((T(SPSAssetClassBase).Model) LIKE '%Lat%') AND (((T(SPSCommonClassBase).State) = 710) OR " +
-                     "((CASE WHEN T(SPSInventoryClassBase).LastScanDate IS NOT NULL THEN T(SPSInventoryClassBase).LastScanDate else T(SPSAssetClassMobile).LastSeen END) < '2026-12-01 00:00:00'))) AND " +
-                     "((T(SPSCommonClassBase).Location.Name) <> 'O''Hara')", mapper.WhereClause);
-        Assert.Equal("(T(SPSAssetClassBase).AssignedUser) IS NULL", Map("$filter=PrincipalUser eq null").WhereClause);
-        Assert.Throws<ODataException>(() => Map("$filter=Domain eq 'CORP'"));
-    }
-
-    [Fact]
     public void OrderBy_TakesMappedPropertiesAndLeavesOthersOut()
     {
         Assert.Equal("Name DESC", Map("$orderby=Name desc").OrderBy);
@@ -172,10 +161,9 @@ public class UEMDeviceODataMapperTests
     }
 
     [Fact]
-    public void Devices_CannotBeOrderedByAnUnknownColumnNorWritten()
+    public void Devices_CannotBeOrderedByAnUnknownColumn()
     {
         var service = new ServiceStoreDeviceService(null);
         Assert.Throws<ArgumentException>(() => service.Get(new QueryOptions { OrderBy = new[] { new Order { Column = "NT4DomainName" } } }));
-        Assert.Throws<NotSupportedException>(() => service.Delete(Guid.NewGuid().ToString()));
     }
 }

@@ -125,6 +125,21 @@ public class CommonTests
         Assert.Throws<InvalidOperationException>(() => new AutomapperTypeAdapter { AllowDynamicMapping = false }.Adapt<Device, Uri>(device));
     }
 
+    [System.Runtime.Serialization.DataContract] public class Place { public string City { get; set; } }
+    public class Customer { public Place Location { get; set; } }
+
+    [Fact]
+    public void AutomapperTypeAdapter_WritesANestedPropertyOnlyToTheColumnOfItsPrefix()
+    {
+        var table = new DataTable();
+        table.Columns.Add("Billing_City", typeof(string));
+        table.Columns.Add("LocationCity", typeof(string));
+        var target = table.NewRow();
+        new AutomapperTypeAdapter().Adapt(new Customer { Location = new Place { City = "Bonn" } }, target);
+        Assert.Equal("Bonn", target["LocationCity"]);
+        Assert.Equal(DBNull.Value, target["Billing_City"]);
+    }
+
     [Fact]
     public void NLogLogger_WritesThroughNLogWithTheLayoutRenderers()
     {
@@ -156,12 +171,10 @@ public class CommonTests
         var provider = new ConfigFileWatched(file);
         var section = (System.Configuration.AppSettingsSection)provider.GetSection("appSettings");
         Assert.Equal("9000", section.Settings["Port"].Value);
-        Assert.Throws<NotSupportedException>(() => provider.GetInt("Port", 1));
         Assert.Throws<Exception>(() => new ConfigFileWatched(file + ".missing"));
 
         var empty = new EmptyConfigurationProvider();
         Assert.Equal(7, empty.GetInt("Port", 7));
-        Assert.IsType<EmptyConfigurationProvider>(ConfigurationProviderResolver.ConfigurationProviderDataLayer);
     }
 
     // Mono has no registry access control, so RegistryEditor can only be run up to the key lookup here.

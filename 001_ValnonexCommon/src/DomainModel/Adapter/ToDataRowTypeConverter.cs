@@ -71,12 +71,13 @@ namespace Valnonex.Common.DomainModel.Adapter
                     foreach (DataColumn dataCol in dataRow.Table.Columns)
                     {
                         string dataColumnName = dataCol.ColumnName;
-                        // With a prefix, only columns longer than the prefix are considered.
-                        if (string.IsNullOrEmpty(prefix) || dataColumnName.Length > prefix.Length)
+                        // With a prefix, only columns longer than the prefix that start with it
+                        // are considered.
+                        if (string.IsNullOrEmpty(prefix) || dataColumnName.Length > prefix.Length && dataColumnName.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
                         {
-                            // Unlike the from-row converter, this test uses the property name
-                            // alone, without the prefix.
-                            if (dataColumnName.StartsWith(propInfo.Name, StringComparison.OrdinalIgnoreCase))
+                            // As in the from-row converter, the column starts with the prefix and
+                            // the property name.
+                            if (dataColumnName.StartsWith(prefix + propInfo.Name, StringComparison.OrdinalIgnoreCase))
                             {
                                 if (propInfo.PropertyType.IsClass && propInfo.PropertyType.GetCustomAttributes(typeof(DataContractAttribute), false).Length > 0)
                                 {

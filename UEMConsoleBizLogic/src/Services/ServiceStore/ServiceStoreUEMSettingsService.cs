@@ -12,6 +12,8 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore
     /// </summary>
     public class ServiceStoreUEMSettingsService : IServiceStoreUEMSettingsService
     {
+        const string Fragment = "SPSGlobalConfigurationClassBase";
+
         public UEMSettingsDomain Get()
         {
             var configuration = ObjectRequest.GetSPSObject(Consts.SPSGlobalConfigurationType, Consts.GlobalConfigEOID);
@@ -19,7 +21,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore
             {
                 throw new Exception("The global configuration object is missing.");
             }
-            var row = configuration.Row;
+            var row = configuration[Fragment];
             return new UEMSettingsDomain
             {
                 EmpirumSettings = new EmpirumSettingsDomain

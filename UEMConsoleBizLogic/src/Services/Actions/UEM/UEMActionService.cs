@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using update4u.SPS.DataLayer;
 using Valnonex.UEMConsole.Contracts.Models.Actions;
 using Valnonex.UEMConsole.Contracts.Services.Actions;
@@ -12,6 +11,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Actions.UEM
     public class UEMActionService : IUEMActionService
     {
         public const string ClassName = "UEMActionDetails";
+        public const string TypeName = "UEMActionDetailsType";
 
         public void SaveAction(IUEMActionProvider action)
         {
@@ -19,17 +19,15 @@ namespace Valnonex.UEMConsole.BizLogic.Services.Actions.UEM
             var id = action.ActionMetadata.OperationId;
             var now = DateTime.UtcNow;
             FragmentRequestBase.SimpleDelete(classId, $"[ID] = '{id}'");
-            FragmentRequestBase.SimpleInsert(classId, new Dictionary<string, object>
-            {
-                ["[ID]"] = id,
-                [nameof(ActionDetails.ActionStatus)] = (int)((action as UEMAction)?.Status ?? ActionStatus.Pending),
-                [nameof(ActionDetails.ActionContractId)] = action.ActionMetadata.ActionContractId,
-                [nameof(ActionDetails.ActionName)] = action.ActionMetadata.OperationName,
-                [nameof(ActionDetails.ActionData)] = action.JsonMetadata,
-                [nameof(ActionDetails.Active)] = true,
-                [nameof(ActionDetails.CreatedDate)] = now,
-                [nameof(ActionDetails.ModifiedDate)] = now
-            });
+            var details = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(TypeName), id);
+            details[ClassName][nameof(ActionDetails.ActionStatus)] = (int)((action as UEMAction)?.Status ?? ActionStatus.Pending);
+            details[ClassName][nameof(ActionDetails.ActionContractId)] = action.ActionMetadata.ActionContractId;
+            details[ClassName][nameof(ActionDetails.ActionName)] = action.ActionMetadata.OperationName;
+            details[ClassName][nameof(ActionDetails.ActionData)] = action.JsonMetadata;
+            details[ClassName][nameof(ActionDetails.Active)] = true;
+            details[ClassName][nameof(ActionDetails.CreatedDate)] = now;
+            details[ClassName][nameof(ActionDetails.ModifiedDate)] = now;
+            details.Update();
         }
     }
 }

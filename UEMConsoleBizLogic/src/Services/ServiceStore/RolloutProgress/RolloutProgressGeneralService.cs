@@ -13,10 +13,12 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
     public abstract class RolloutProgressGeneralService<T> where T : UEMBaseRolloutProgressValuesDomain
     {
         readonly string _className;
+        readonly string _typeName;
 
-        protected RolloutProgressGeneralService(string className)
+        protected RolloutProgressGeneralService(string className, string typeName)
         {
             _className = className;
+            _typeName = typeName;
         }
 
         Guid ClassId => SPSDataEngineSchemaReader.ClassGetIDFromName(_className);
@@ -45,14 +47,11 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
         {
             foreach (var progress in CalculateObjects(assignments, ids))
             {
-                FragmentRequestBase.SimpleInsert(ClassId, new Dictionary<string, object>
-                {
-                    ["[ID]"] = Guid.NewGuid(),
-                    ["[Expression-ObjectID]"] = ObjectId(progress),
-                    ["Total"] = progress.Total,
-                    ["Installed"] = progress.Installed,
-                    ["Progress"] = progress.Progress
-                });
+                var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName), ObjectId(progress));
+                obj[_className]["Total"] = (object)progress.Total ?? DBNull.Value;
+                obj[_className]["Installed"] = (object)progress.Installed ?? DBNull.Value;
+                obj[_className]["Progress"] = (object)progress.Progress ?? DBNull.Value;
+                obj.Update();
             }
         }
 

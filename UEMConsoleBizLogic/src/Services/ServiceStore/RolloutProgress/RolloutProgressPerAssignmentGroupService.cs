@@ -16,13 +16,17 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
     public abstract class RolloutProgressPerAssignmentGroupService
     {
         readonly ServiceStoreDataDefinitions _definition;
+        readonly string _typeName;
 
-        protected RolloutProgressPerAssignmentGroupService(ServiceStoreDataDefinitions definition)
+        protected RolloutProgressPerAssignmentGroupService(ServiceStoreDataDefinitions definition, string typeName)
         {
             _definition = definition;
+            _typeName = typeName;
         }
 
-        Guid ClassId => SPSDataEngineSchemaReader.ClassGetIDFromName(_definition.ToDescriptionString());
+        string ClassName => _definition.ToDescriptionString();
+
+        Guid ClassId => SPSDataEngineSchemaReader.ClassGetIDFromName(ClassName);
 
         /// <summary>The progress of each member of the group over the members of the other kind.</summary>
         internal abstract IEnumerable<UEMRolloutProgressPerAssignmentGroupDomain> CalculateGroup(RolloutAssignments assignments, Guid group);
@@ -46,16 +50,16 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
             {
                 foreach (var progress in CalculateGroup(assignments, group))
                 {
-                    FragmentRequestBase.SimpleInsert(ClassId, new Dictionary<string, object>
-                    {
-                        ["[ID]"] = Guid.NewGuid(),
-                        ["[Expression-ObjectID]"] = progress.ObjectId,
-                        ["UEMAssignmentGroup.[Expression-ObjectID]"] = group,
-                        ["Total"] = progress.Total,
-                        ["Installed"] = progress.Installed,
-                        ["Progress"] = progress.Progress,
-                        ["IsErrorOccured"] = progress.IsErrorOccured
-                    });
+                    // an object is in several groups: one fragment of the class per group
+                    var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName), progress.ObjectId);
+                    var fragment = obj.CreateFragment(ClassName, Guid.NewGuid());
+                    fragment["UEMAssignmentGroup.Expression-ObjectID"] = group;
+                    fragment["Total"] = (object)progress.Total ?? DBNull.Value;
+                    fragment["Installed"] = (object)progress.Installed ?? DBNull.Value;
+                    fragment["Progress"] = (object)progress.Progress ?? DBNull.Value;
+                    fragment["IsErrorOccured"] = progress.IsErrorOccured;
+                    obj.AddFragment(ClassName, fragment);
+                    obj.Update();
                 }
             }
         }

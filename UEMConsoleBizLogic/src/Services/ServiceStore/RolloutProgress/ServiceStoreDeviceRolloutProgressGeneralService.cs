@@ -13,7 +13,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
         IServiceStoreDeviceRolloutProgressGeneralService
     {
         public ServiceStoreDeviceRolloutProgressGeneralService()
-            : base("UEMDeviceRolloutProgressGeneralClass")
+            : base("UEMDeviceRolloutProgressGeneralClass", "SPSComputerType")
         {
         }
 

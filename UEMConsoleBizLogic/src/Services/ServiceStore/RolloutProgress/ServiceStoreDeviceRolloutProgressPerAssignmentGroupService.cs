@@ -14,7 +14,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
         IServiceStoreDeviceRolloutProgressPerAssignmentGroupService
     {
         public ServiceStoreDeviceRolloutProgressPerAssignmentGroupService()
-            : base(ServiceStoreDataDefinitions.UEMDeviceInfoInAssignmentGroupClass)
+            : base(ServiceStoreDataDefinitions.UEMDeviceInfoInAssignmentGroupClass, "SPSComputerType")
         {
         }
 

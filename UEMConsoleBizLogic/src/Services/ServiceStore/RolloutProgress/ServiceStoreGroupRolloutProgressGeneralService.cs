@@ -44,17 +44,15 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
             foreach (var group in groups.ToList())
             {
                 var progress = Summarize(group, _devicesPerGroup.GetByGroups(new[] { group }));
-                FragmentRequestBase.SimpleInsert(ClassId, new Dictionary<string, object>
-                {
-                    ["[ID]"] = Guid.NewGuid(),
-                    ["[Expression-ObjectID]"] = group,
-                    [C.FullyComplete] = progress.FullyComplete,
-                    [C.PartialyComplete] = progress.PartialyComplete,
-                    [C.NotStarted] = progress.NotStarted,
-                    [C.FullyCompleteAbsolute] = progress.FullyCompleteAbsolute,
-                    [C.PartialyCompleteAbsolute] = progress.PartialyCompleteAbsolute,
-                    [C.NotStartedAbsolute] = progress.NotStartedAbsolute
-                });
+                var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(UEMGroupAssignmentType.TypeName), group);
+                var fragment = obj[UEMGroupRolloutProgressGeneralClass.TableName];
+                fragment[C.FullyComplete] = (object)progress.FullyComplete ?? DBNull.Value;
+                fragment[C.PartialyComplete] = (object)progress.PartialyComplete ?? DBNull.Value;
+                fragment[C.NotStarted] = (object)progress.NotStarted ?? DBNull.Value;
+                fragment[C.FullyCompleteAbsolute] = progress.FullyCompleteAbsolute;
+                fragment[C.PartialyCompleteAbsolute] = progress.PartialyCompleteAbsolute;
+                fragment[C.NotStartedAbsolute] = progress.NotStartedAbsolute;
+                obj.Update();
             }
         }
 

@@ -13,7 +13,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
         IServiceStoreObjectRolloutProgressGeneralService
     {
         public ServiceStoreObjectRolloutProgressGeneralService()
-            : base("UEMObjectRolloutProgressGeneralClass")
+            : base("UEMObjectRolloutProgressGeneralClass", "SPSArticleType")
         {
         }
 

@@ -14,7 +14,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
         IServiceStoreObjectRolloutProgressPerAssignmentGroupService
     {
         public ServiceStoreObjectRolloutProgressPerAssignmentGroupService()
-            : base(ServiceStoreDataDefinitions.UEMObjectInfoInAssignmentGroupClass)
+            : base(ServiceStoreDataDefinitions.UEMObjectInfoInAssignmentGroupClass, "SPSArticleType")
         {
         }
 
