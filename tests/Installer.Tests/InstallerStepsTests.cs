@@ -138,4 +138,50 @@ public class InstallerStepsTests
             Assert.Equal(new[] { "report server DataSource /PELRIDOR/Main", "report server Report /PELRIDOR/Sales/Revenue" }, HostLog.Entries.Skip(before));
         }
     }
+
+    [Fact]
+    public void ConfigDocumentsAreManipulatedBelowTheirParentLocations()
+    {
+        using (var package = new Package("<DocManipulations><DocManipulation Document=\"Config\\db.xml\"><Locations>" +
+            "<DocManipulationLocation Path=\"Database/DatabaseSources/Source[@Name='StringConnection']/Value\"><Manipulations>" +
+            "<DocManipulationEntity Target=\"Attribute\" Operation=\"Set\"><Value>Server=db</Value></DocManipulationEntity></Manipulations></DocManipulationLocation>" +
+            "<DocManipulationLocation Path=\"Database/DatabaseSources\"><Manipulations>" +
+            "<DocManipulationEntity Target=\"Comment\" Operation=\"Add\"><Value>managed</Value></DocManipulationEntity></Manipulations>" +
+            "<Locations><DocManipulationLocation Path=\"Source[@Name='Old']\"><Manipulations>" +
+            "<DocManipulationEntity Target=\"Element\" Operation=\"Delete\" /></Manipulations></DocManipulationLocation></Locations></DocManipulationLocation>" +
+            "<DocManipulationLocation Path=\"Database/Timeout\"><Manipulations>" +
+            "<DocManipulationEntity Target=\"Element\" Operation=\"Append\"><Value>0</Value></DocManipulationEntity></Manipulations></DocManipulationLocation>" +
+            "<DocManipulationLocation Path=\"Database/Missing\"><Manipulations>" +
+            "<DocManipulationEntity Target=\"Element\" Operation=\"Set\"><Value>x</Value></DocManipulationEntity></Manipulations></DocManipulationLocation>" +
+            "</Locations></DocManipulation></DocManipulations>"))
+        {
+            var file = package.Write("Config/db.xml", "<Database><DatabaseSources><Source Name=\"StringConnection\" Value=\"Server=old\" />" +
+                "<Source Name=\"Old\" /></DatabaseSources><Timeout>3</Timeout></Database>", inTarget: true);
+            package.Initialize();
+
+            Assert.True(package.Run(), string.Join("\n", package.Log));
+
+            Assert.Equal("<Database><DatabaseSources><Source Name=\"StringConnection\" Value=\"Server=db\" /><!--managed--></DatabaseSources>" +
+                "<Timeout>30</Timeout></Database>", File.ReadAllText(file));
+            var problem = package.Events.Single(a => a.LastError != null);
+            Assert.Equal((OperationsStep.Configurations, OperationsLoggingLevel.Warn), (problem.Step, problem.Kind));
+            Assert.Contains("Database/Missing", problem.LastError);
+        }
+    }
+
+    [Fact]
+    public void NamedWorkflowsAndComplianceRulesArePublished()
+    {
+        using (var package = new Package("<ExecuteCommands><Executable Sequence=\"ComplianceRule\" Name=\"Disk space\" />" +
+            "<Executable Sequence=\"Workflow\" Name=\"Onboard user\" /><Executable Sequence=\"Workflow\" Name=\"Offboard user\" /></ExecuteCommands>"))
+        {
+            package.Initialize();
+            var before = HostLog.Entries.Count;
+
+            Assert.True(package.Run(), string.Join("\n", package.Log));
+
+            Assert.Equal(new[] { "publish workflow Onboard user", "publish workflow Offboard user", "publish compliancerule Disk space" },
+                HostLog.Entries.Skip(before));
+        }
+    }
 }

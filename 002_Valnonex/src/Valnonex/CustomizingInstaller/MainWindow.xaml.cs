@@ -143,6 +143,8 @@ namespace Valnonex.CustomizingInstaller
                 UpdateClusterList();
             else if (root == Nodes.Iis)
                 UpdateIisList();
+            else if (root == Nodes.Config)
+                UpdateConfigList();
         }
 
         private void UpdateGeneralList()
@@ -284,6 +286,28 @@ namespace Valnonex.CustomizingInstaller
                 }
             }
             _schema = schema;
+        }
+
+        private void UpdateConfigList()
+        {
+            if (ConfigDataGrid.Items.Count < 1)
+            {
+                var list = new InfoItem.List();
+                foreach (var manipulation in Utility.Operations.Configuration.DocPokes)
+                    AddManipulations(list, manipulation.Document, manipulation.Locations);
+                ConfigDataGrid.ItemsSource = list;
+            }
+        }
+
+        private static void AddManipulations(InfoItem.List list, string path, DocManipulationLocation[] locations)
+        {
+            foreach (var location in locations ?? new DocManipulationLocation[0])
+            {
+                var locationPath = $"{path}/{location.Path}";
+                foreach (var entity in location.Manipulations ?? new DocManipulationEntity[0])
+                    list.Add(locationPath, $"{entity.Operation} {entity.Target}", entity.Value, Icons.Config);
+                AddManipulations(list, locationPath, location.Locations);
+            }
         }
 
         private void UpdateIisList()

@@ -1,8 +1,8 @@
 /*
- * A dialog that shows an IIS application item. The checkbox is ticked only when the app's
- * operation is Install, so None and Remove both show unchecked, and the name and virtual path fill
- * the text boxes. OK closes with true and Cancel with false, and neither handler writes the
- * controls back to the item.
+ * A dialog that edits an IIS application item. The checkbox is ticked only when the app's
+ * operation is Install, so None and Remove both show unchecked, the name and virtual path fill
+ * the text boxes and the grid lists the app's web services. OK writes the controls back to the
+ * app (unticking an Install makes it None) and closes with true; Cancel closes with false.
  */
 using System.Windows;
 using Valnonex.CustomizingInstaller.Utility;
@@ -32,9 +32,16 @@ namespace Valnonex.CustomizingInstaller.Controls
             CheckboxEnabled.IsChecked = _sourceItem.App.Operation == IisOperation.Install;
             TextboxName.Text = _sourceItem.App.Name;
             TextboxPath.Text = _sourceItem.App.VirtualPath;
+            IisWsDataGrid.ItemsSource = _sourceItem.App.Webservices;
         }
         private void StartButtonClick(object sender, RoutedEventArgs e)
         {
+            if (CheckboxEnabled.IsChecked == true)
+                _sourceItem.App.Operation = IisOperation.Install;
+            else if (_sourceItem.App.Operation == IisOperation.Install)
+                _sourceItem.App.Operation = IisOperation.None;
+            _sourceItem.App.Name = TextboxName.Text;
+            _sourceItem.App.VirtualPath = TextboxPath.Text;
             DialogResult = true;
         }
 

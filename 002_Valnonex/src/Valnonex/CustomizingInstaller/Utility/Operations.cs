@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Media;
+using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 using Valnonex.CustomizingInstaller.DataContracts;
@@ -209,7 +210,7 @@ namespace Valnonex.CustomizingInstaller.Utility
                 var colon = arg.IndexOf(':');
                 var name = (colon > 0 ? arg.Substring(0, colon) : arg).TrimStart('/', '-').ToLowerInvariant();
                 var value = colon > 0 ? arg.Substring(colon + 1).Trim('"') : null;
-                if (name.In("unattended", "u", "quiet", "q"))
+                if (name == "unattended")
                     Unattended = true;
                 else if (name == "debug")
                     OperationsLogger.DebugEnabled = true;
@@ -422,9 +423,19 @@ namespace Valnonex.CustomizingInstaller.Utility
                     return true;
 
                 case OperationsStep.Configurations:
-                    if (Configuration.DocPokes.Count > 0 &&
-                        !Problem(OperationsLoggingLevel.Warn, $"{Configuration.DocPokes.Count} config-document manipulation(s) are not applied by this installer."))
-                        return false;
+                    foreach (var manipulation in Configuration.DocPokes)
+                    {
+                        try
+                        {
+                            if (!ManipulateDocument(manipulation, Problem))
+                                return false;
+                        }
+                        catch (Exception ex)
+                        {
+                            if (!Problem(OperationsLoggingLevel.Error, $"{manipulation.Document}: {ex.Message}", ex))
+                                return false;
+                        }
+                    }
                     foreach (var app in Configuration.IisApps)
                     {
                         if (app.Operation == IisOperation.Install)
@@ -438,8 +449,19 @@ namespace Valnonex.CustomizingInstaller.Utility
                 case OperationsStep.PublishComplianceRules:
                     foreach (var executable in Configuration.ExecuteCommands.Where(a => a.Sequence.ToStep() == step))
                     {
-                        if (!Problem(OperationsLoggingLevel.Warn, $"'{executable.Name}' is not published: the installer has no platform connection for it."))
-                            return false;
+                        try
+                        {
+                            if (executable.Sequence == ExecutableSequence.Workflow)
+                                PlatformHost.PublishWorkflow(executable.Name);
+                            else
+                                PlatformHost.PublishComplianceRule(executable.Name);
+                            OperationsLogger.EmitLog(step, OperationsLoggingLevel.Info, $"'{executable.Name}' published.");
+                        }
+                        catch (Exception ex)
+                        {
+                            if (!Problem(OperationsLoggingLevel.Error, $"'{executable.Name}' was not published: {ex.Message}", ex))
+                                return false;
+                        }
                     }
                     return true;
 
@@ -518,6 +540,98 @@ namespace Valnonex.CustomizingInstaller.Utility
                 }
             }
             return true;
+        }
+
+        /// <summary>
+        /// Applies the manipulations of one XML document below the target folder: each location's Path
+        /// selects nodes below those of its parent location (the document for the first level), and
+        /// each entity sets, adds, deletes or appends Value to the selected element's text, to the
+        /// attribute that the last path segment names, or to a comment of the element.
+        /// </summary>
+        private static bool ManipulateDocument(DocManipulation manipulation, Func<OperationsLoggingLevel, string, Exception, bool, bool> problem)
+        {
+            var file = Path.Combine(TargetDir, (manipulation.Document ?? "").Replace('\\', Path.DirectorySeparatorChar));
+            if (!File.Exists(file))
+                return problem(OperationsLoggingLevel.Warn, $"Config document {file} was not found.", null, true);
+            var document = new XmlDocument { PreserveWhitespace = true };
+            document.Load(file);
+            if (!ManipulateLocations(new XmlNode[] { document }, manipulation.Locations, file, problem))
+                return false;
+            document.Save(file);
+            OperationsLogger.EmitLog(OperationsStep.Configurations, OperationsLoggingLevel.Info, $"Config document {file} changed.");
+            return true;
+        }
+
+        private static bool ManipulateLocations(IList<XmlNode> parents, DocManipulationLocation[] locations, string file,
+            Func<OperationsLoggingLevel, string, Exception, bool, bool> problem)
+        {
+            List<XmlNode> Select(string path) => string.IsNullOrEmpty(path)
+                ? parents.ToList()
+                : parents.SelectMany(a => a.SelectNodes(path).Cast<XmlNode>()).ToList();
+
+            foreach (var location in locations ?? new DocManipulationLocation[0])
+            {
+                var nodes = Select(location.Path);
+                foreach (var entity in location.Manipulations ?? new DocManipulationEntity[0])
+                {
+                    var slash = (location.Path ?? "").LastIndexOf('/');
+                    var attribute = entity.Target == DocManipulationTarget.Attribute ? location.Path.Substring(slash + 1).TrimStart('@') : null;
+                    var targets = attribute == null ? nodes : Select(slash < 0 ? "" : location.Path.Substring(0, slash));
+                    if (targets.Count == 0)
+                    {
+                        if (!problem(OperationsLoggingLevel.Warn, $"Path '{location.Path}' was not found in {file}.", null, true))
+                            return false;
+                        continue;
+                    }
+                    foreach (var node in targets)
+                        Manipulate(node, entity, attribute);
+                }
+                if (location.Locations != null && nodes.Count == 0)
+                {
+                    if (!problem(OperationsLoggingLevel.Warn, $"Path '{location.Path}' was not found in {file}.", null, true))
+                        return false;
+                }
+                else if (!ManipulateLocations(nodes, location.Locations, file, problem))
+                    return false;
+            }
+            return true;
+        }
+
+        private static void Manipulate(XmlNode node, DocManipulationEntity entity, string attribute)
+        {
+            var value = entity.Value ?? "";
+            if (entity.Operation == DocManipulationOperation.None)
+                return;
+            if (attribute != null)
+            {
+                var element = (XmlElement)node;
+                if (entity.Operation == DocManipulationOperation.Delete)
+                    element.RemoveAttribute(attribute);
+                else if (entity.Operation == DocManipulationOperation.Append)
+                    element.SetAttribute(attribute, element.GetAttribute(attribute) + value);
+                else if (entity.Operation == DocManipulationOperation.Set || !element.HasAttribute(attribute))
+                    element.SetAttribute(attribute, value);
+            }
+            else if (entity.Target == DocManipulationTarget.Comment)
+            {
+                var comments = node.ChildNodes.OfType<XmlComment>().ToList();
+                if (entity.Operation == DocManipulationOperation.Delete)
+                    comments.Where(a => value == "" || a.Data.Trim() == value.Trim()).ToList().ForEach(a => node.RemoveChild(a));
+                else if (entity.Operation == DocManipulationOperation.Add || comments.Count == 0)
+                    node.AppendChild(node.OwnerDocument.CreateComment(value));
+                else
+                    comments.ForEach(a => a.Data = entity.Operation == DocManipulationOperation.Append ? a.Data + value : value);
+            }
+            else if (entity.Operation == DocManipulationOperation.Delete)
+                node.ParentNode.RemoveChild(node);
+            else if (entity.Operation == DocManipulationOperation.Add)
+            {
+                var fragment = node.OwnerDocument.CreateDocumentFragment();
+                fragment.InnerXml = value;
+                node.AppendChild(fragment);
+            }
+            else
+                node.InnerText = entity.Operation == DocManipulationOperation.Append ? node.InnerText + value : value;
         }
 
         private static void TransferFile(Folder.Item file)
