@@ -68,9 +68,10 @@ CREATE TABLE "UEMDeviceRolloutProgressGeneralClass" (
 CREATE TABLE "UEMObjectRolloutProgressGeneralClass" (
   "ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "Total" integer, "Installed" integer, "Progress" numeric);
 CREATE TABLE "UEMDeviceInfoInAssignmentGroupClass" (
-  "ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "UEMAssignmentGroup" uuid, "UEMAssignmentGroup.Expression-ObjectID" uuid,
+  "ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "UEMAssignmentGroup" uuid,
+  "UEMAssignmentGroup.Expression-ObjectID" uuid GENERATED ALWAYS AS ("UEMAssignmentGroup") STORED,
   "Total" integer, "Installed" integer, "Progress" numeric, "IsErrorOccured" boolean);
-CREATE TABLE "UEMObjectInfoInAssignmentGroupClass" (LIKE "UEMDeviceInfoInAssignmentGroupClass");
+CREATE TABLE "UEMObjectInfoInAssignmentGroupClass" (LIKE "UEMDeviceInfoInAssignmentGroupClass" INCLUDING GENERATED);
 CREATE TABLE "UEMGroupRolloutProgressGeneralClass" (
   "ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "RPFullyComplete" numeric, "RPPartiallyComplete" numeric, "RPNotStarted" numeric,
   "RPAFullyComplete" numeric, "RPAPartiallyComplete" numeric, "RPANotStarted" numeric);

@@ -53,7 +53,7 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
                     // an object is in several groups: one fragment of the class per group
                     var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName), progress.ObjectId);
                     var fragment = obj.CreateFragment(ClassName, Guid.NewGuid());
-                    fragment["UEMAssignmentGroup.Expression-ObjectID"] = group;
+                    fragment["UEMAssignmentGroup"] = group;
                     fragment["Total"] = (object)progress.Total ?? DBNull.Value;
                     fragment["Installed"] = (object)progress.Installed ?? DBNull.Value;
                     fragment["Progress"] = (object)progress.Progress ?? DBNull.Value;
