@@ -45,9 +45,10 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
 
         void Store(RolloutAssignments assignments, ICollection<Guid> ids)
         {
+            var typeId = SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName);
             foreach (var progress in CalculateObjects(assignments, ids))
             {
-                var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName), ObjectId(progress));
+                var obj = ObjectBroker.CreateObject(typeId, ObjectId(progress));
                 obj[_className]["Total"] = (object)progress.Total ?? DBNull.Value;
                 obj[_className]["Installed"] = (object)progress.Installed ?? DBNull.Value;
                 obj[_className]["Progress"] = (object)progress.Progress ?? DBNull.Value;

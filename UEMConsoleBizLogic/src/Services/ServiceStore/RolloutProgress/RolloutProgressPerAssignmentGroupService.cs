@@ -46,12 +46,13 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
 
         void Store(RolloutAssignments assignments, List<Guid> groups)
         {
+            var typeId = SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName);
             foreach (var group in assignments.DevicesByGroup.Keys.Where(g => groups == null || groups.Contains(g)))
             {
                 foreach (var progress in CalculateGroup(assignments, group))
                 {
                     // an object is in several groups: one fragment of the class per group
-                    var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(_typeName), progress.ObjectId);
+                    var obj = ObjectBroker.CreateObject(typeId, progress.ObjectId);
                     var fragment = obj.CreateFragment(ClassName, Guid.NewGuid());
                     fragment["UEMAssignmentGroup"] = group;
                     fragment["Total"] = (object)progress.Total ?? DBNull.Value;

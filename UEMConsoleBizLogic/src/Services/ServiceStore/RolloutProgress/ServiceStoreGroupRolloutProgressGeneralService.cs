@@ -41,10 +41,11 @@ namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
 
         void Store(IEnumerable<Guid> groups)
         {
+            var typeId = SPSDataEngineSchemaReader.TypeGetIDFromName(UEMGroupAssignmentType.TypeName);
             foreach (var group in groups.ToList())
             {
                 var progress = Summarize(group, _devicesPerGroup.GetByGroups(new[] { group }));
-                var obj = ObjectBroker.CreateObject(SPSDataEngineSchemaReader.TypeGetIDFromName(UEMGroupAssignmentType.TypeName), group);
+                var obj = ObjectBroker.CreateObject(typeId, group);
                 var fragment = obj[UEMGroupRolloutProgressGeneralClass.TableName];
                 fragment[C.FullyComplete] = (object)progress.FullyComplete ?? DBNull.Value;
                 fragment[C.PartialyComplete] = (object)progress.PartialyComplete ?? DBNull.Value;
