@@ -571,15 +571,17 @@ namespace Valnonex.CustomizingInstaller.Utility
 
             foreach (var location in locations ?? new DocManipulationLocation[0])
             {
+                bool NotFound() => problem(OperationsLoggingLevel.Warn, $"Path '{location.Path}' was not found in {file}.", null, true);
+
                 var nodes = Select(location.Path);
+                var slash = (location.Path ?? "").LastIndexOf('/');
                 foreach (var entity in location.Manipulations ?? new DocManipulationEntity[0])
                 {
-                    var slash = (location.Path ?? "").LastIndexOf('/');
                     var attribute = entity.Target == DocManipulationTarget.Attribute ? location.Path.Substring(slash + 1).TrimStart('@') : null;
                     var targets = attribute == null ? nodes : Select(slash < 0 ? "" : location.Path.Substring(0, slash));
                     if (targets.Count == 0)
                     {
-                        if (!problem(OperationsLoggingLevel.Warn, $"Path '{location.Path}' was not found in {file}.", null, true))
+                        if (!NotFound())
                             return false;
                         continue;
                     }
@@ -588,7 +590,7 @@ namespace Valnonex.CustomizingInstaller.Utility
                 }
                 if (location.Locations != null && nodes.Count == 0)
                 {
-                    if (!problem(OperationsLoggingLevel.Warn, $"Path '{location.Path}' was not found in {file}.", null, true))
+                    if (!NotFound())
                         return false;
                 }
                 else if (!ManipulateLocations(nodes, location.Locations, file, problem))
