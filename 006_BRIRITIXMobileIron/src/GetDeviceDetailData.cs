@@ -341,7 +341,7 @@ namespace BRIRITIX.MobileIron
 
             BRIRITIX.MobileDevice mobiledevice = new BRIRITIX.MobileDevice();
 
-            if ((MobileIronFunctions.ReadDeviceDetailData(jsonReqObj) != null) && (jsonReqObj.StatusCode == 200))
+            if ((jsonReqObj.StatusCode == 200) && (MobileIronFunctions.ReadDeviceDetailData(jsonReqObj) != null))
             {
                 mobiledevice = MobileIronFunctions.ReadDeviceDetailData(jsonReqObj);
             }

@@ -101,7 +101,7 @@ namespace BRIRITIX.MobileIron
                         csvToWrite = csvToWrite + (MobileIronFunctions.ReadAllDeviceLabelsData(jsonReqObj, ConfigurationSiteID, DeviceUUID)).Replace("\"", "'");
 
                         httpReqObj.HttpReqResponseBody = csvToWrite;
-                        MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceLabels, httpReqObj);
+                        Successfully.Set(context, MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceLabels, httpReqObj));
                     }
                     else
                     {

@@ -105,13 +105,15 @@ public class MobileIronTests : IClassFixture<MobileIronServer>
         var outputs = Run(new GetDeviceDetailData(), ("DeviceUUID", Device1), ("AdminSpaceID", 1));
         Assert.False(string.IsNullOrEmpty((string)outputs["DeviceName"]));
         Assert.Equal(Device1.ToString(), outputs["uuid_common"]);
+        var unknown = Run(new GetDeviceDetailData(), ("DeviceUUID", Guid.NewGuid()), ("AdminSpaceID", 1));
+        Assert.Null(unknown["DeviceName"]);
     }
 
     [Fact]
     public void GetDeviceLabels_WritesTheLabelsOfEachDeviceAskedFor()
     {
         var file = Fresh(GlobalConfig.FileDeviceLabels);
-        Run(new GetDeviceLabels(), ("DeviceUUID", Device1), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site));
+        Assert.True((bool)Run(new GetDeviceLabels(), ("DeviceUUID", Device1), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site))["Successfully"]);
         Run(new GetDeviceLabels(), ("DeviceUUID", Device2), ("AdminSpaceID", 1), ("ConfigurationSiteID", Space1Site));
         var text = File.ReadAllText(file);
         Assert.Contains(Device1 + ";11;", text);
