@@ -6,9 +6,9 @@ namespace BRIRITIX
     {
         public static string Now(string Format = "dt")
         {
-            // Exactly the same string as DateTime.Now.ToString()
+            // The same string as DateTime.Now.ToString() under a German culture (DD.MM.YYYY hh:mm:ss), whatever the current culture
 
-            string localDateTime = DateTime.Now.ToString();
+            string localDateTime = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
             try
             {
@@ -55,7 +55,7 @@ namespace BRIRITIX
 
             string  DatePart = "01/01/1900",
                     TimePart = "00:00:00",
-                    ResultingDateTime = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+                    ResultingDateTime = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
             try
             {

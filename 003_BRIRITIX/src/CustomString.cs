@@ -143,7 +143,8 @@ namespace BRIRITIX
             }
             else
             {
-                cmd.CommandText = "SELECT GeneratedPwdUseBigLetters, GeneratedPwdUseSpecialChars, GeneratedPwdUseSmallLetters, GeneratedPwdUseNumbers, GeneratedPwdMinLength, GeneratedPwdMaxLength, StdPassword, UseStdPassword FROM CUSTAITDomainAccConfClassBase";
+                cmd.CommandText = "SELECT GeneratedPwdUseBigLetters, GeneratedPwdUseSpecialChars, GeneratedPwdUseSmallLetters, GeneratedPwdUseNumbers, GeneratedPwdMinLength, GeneratedPwdMaxLength, StdPassword, UseStdPassword FROM CUSTAITDomainAccConfClassBase WHERE ID=@ID";
+                cmd.Parameters.AddWithValue("@ID", DomainAccountConfID);
                 SqlDataReader reader = cmd.ExecuteReader();
 
                 if (reader.HasRows == true)
@@ -184,7 +185,7 @@ namespace BRIRITIX
 
         public static string GenerateRandomString(int GeneratedStringMinLength, int GeneratedStringMaxLength, bool UseSmallLetters, bool UseBigLetters, bool UseNumbers, bool UseSpecialSigns)
         {
-            int stringlen = SecureNext(GeneratedStringMinLength, GeneratedStringMaxLength);
+            int stringlen = SecureNext(GeneratedStringMinLength, GeneratedStringMaxLength + 1);
             string RETVAL = GenerateString(stringlen, UseSmallLetters, UseBigLetters, UseNumbers, UseSpecialSigns);
 
             return RETVAL;
@@ -380,11 +381,11 @@ namespace BRIRITIX
 
                 if(Faktor.Contains(","))
                 {
-                    CustomString = CustomString + retval[0] + ",";
+                    CustomString = CustomString + retval.FirstOrDefault() + ",";
                 }
                 else
                 {
-                    CustomString += retval[0];
+                    CustomString += retval.FirstOrDefault();
                 }
             }
 
@@ -394,8 +395,8 @@ namespace BRIRITIX
             CustomString = CustomString.Replace("%","");
             CustomString = CustomString.Replace(" ","");
             CustomString = CustomString.Replace(",","000");   
-            CustomString = CustomString.Replace("GB","000");
-            CustomString = CustomString.Replace("TB","000000");
+            CustomString = CustomString.Replace("gb","000");
+            CustomString = CustomString.Replace("tb","000000");
            
             string Custom_String_to_number = "";
             

@@ -38,6 +38,13 @@ public class ActivitiesTests
     }
 
     [Fact]
+    public void ParseForState_ScalesGigabytesAndTerabytes()
+    {
+        Assert.Equal("16000", CustomString.ParseForState("16 GB"));
+        Assert.Equal("2000000", CustomString.ParseForState("2 TB"));
+    }
+
+    [Fact]
     public void CustomDate_FormatsLogDatesAndConvertsIsoAndGermanDates()
     {
         var old = Thread.CurrentThread.CurrentCulture;
@@ -46,6 +53,8 @@ public class ActivitiesTests
         {
             Assert.Matches(@"^\d{4}-\d{2}-\d{2}@\d{2}:\d{2}:\d{2}$", CustomDate.Now());
             Assert.Matches(@"^\d{4}-\d{2}-\d{2}$", CustomDate.Now("d"));
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            Assert.Matches(@"^\d{4}-\d{2}-\d{2}@\d{2}:\d{2}:\d{2}$", CustomDate.Now());
         }
         finally { Thread.CurrentThread.CurrentCulture = old; }
         Assert.Equal("14/03/2025 09:15:00", CustomDate.ConvertToDateTimeFormat("2025-03-14T09:15:00"));

@@ -128,5 +128,9 @@ public class MobileIronTests : IClassFixture<MobileIronServer>
         Assert.Contains("0d3f1a0c0001", outputs["ResponseBody"].ToString());
         Assert.Contains("0d3f1a0c0002", outputs["ResponseBody"].ToString());
         Assert.DoesNotContain("0d3f1a0c0003", outputs["ResponseBody"].ToString());
+        var host = server.Split(':');
+        var byPort = WorkflowInvoker.Invoke(new GetDevicesByState { DeviceStatus = DeviceStatuses.ACTIVE }, new Dictionary<string, object>
+            { { "Server", host[0] }, { "Port", int.Parse(host[1]) }, { "User", "miadmin" }, { "Password", "secret" } });
+        Assert.Equal(200, byPort["StatusCode"]);
     }
 }

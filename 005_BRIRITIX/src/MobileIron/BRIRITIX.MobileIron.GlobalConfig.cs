@@ -37,6 +37,8 @@ namespace BRIRITIX.MobileIron
             FileDeviceLabels = MobileIronFileImportDirectory + FileDeviceLabels;
 
 
+            ErrorLog.SetLogFile();
+
             if (!Directory.Exists(MobileIronFileImportDirectory))
             {
                 try
@@ -48,8 +50,6 @@ namespace BRIRITIX.MobileIron
                     ErrorLog.WriteToLog(ex.ToString(), Convert.ToInt32(ADAPConstEnum.Error));
                 }
             }
-
-            ErrorLog.SetLogFile();
 
             ConfigIsInitialized = true;
         }

@@ -114,7 +114,7 @@ namespace BRIRITIX.MobileIron
         public static JsonReqObj GetJsonResponse(String Server, int Port, String User, String Password, String URLParameters = "", String RequestMethod = "GET")
         {
             JsonReqObj reqResponse = new JsonReqObj();
-            string baseURL = "https://" + Server + URLParameters;
+            string baseURL = "https://" + Server + (Port != 0 ? ":" + Port : "") + URLParameters;
 
 
             string Credentials = User + ":" + Password; //Username and Password of Mobile Iron Server
@@ -152,7 +152,7 @@ namespace BRIRITIX.MobileIron
         public static HttpReqObj GetHttpResponse(String Server, int Port, String User, String Password, String URLParameters = "", String RequestMethod = "GET")
         {
             HttpReqObj reqResponse = new HttpReqObj();
-            string baseURL = "https://" + Server + URLParameters;
+            string baseURL = "https://" + Server + (Port != 0 ? ":" + Port : "") + URLParameters;
 
             string Credentials = User + ":" + Password; //Username and Password of Mobile Iron Server
             Credentials = Convert.ToBase64String(Encoding.Default.GetBytes(Credentials));
@@ -359,7 +359,7 @@ namespace BRIRITIX.MobileIron
 
                             TestString = TestString + MobileApplication.identifier + ";";
 
-                            MobileApplication.manufacturer = CustomString.String_split(MobileApplication.identifier, new string[] { "." })[1];
+                            MobileApplication.manufacturer = splitString.Length > 1 ? splitString[1] : String.Empty;
                             TestString = TestString + MobileApplication.manufacturer + ";";
                             TestString = TestString + MobileApplication.version + ";";
 
