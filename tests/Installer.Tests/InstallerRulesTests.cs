@@ -68,12 +68,32 @@ public class InstallerRulesTests
             Assert.False(package.Run(), string.Join("\n", package.Log));
             Assert.Equal(OperationsStep.Start, package.Events.Single(a => a.LastError != null).Step);
 
-            File.WriteAllText(Path.Combine(package.Source, "Empty.xml"), "<InstallerConfiguration />");
+            File.WriteAllText(Path.Combine(package.Source, "Empty.xml"), "<InstallerConfiguration Culture=\"de\" />");
             package.Initialize(Path.Combine(package.Source, "Empty.xml"));
+            Assert.Equal("de", Operations.Configuration.DefaultLanguage.TwoLetterISOLanguageName);
             package.Events.Clear();
             Assert.True(package.Run(), string.Join("\n", package.Log));
             Assert.DoesNotContain(package.Events, a => a.LastError != null);
             Assert.Empty(Directory.GetFileSystemEntries(package.Target));
         }
+    }
+
+    [Fact]
+    public void ServiceListsAndCommandLinesKeepWhatIsDistinct()
+    {
+        var services = new ServiceReference.List();
+        services.AddIfNew(new ServiceReference("Spooler"), ServiceReference.EqualityComparerInstance);
+        services.AddIfNew(new ServiceReference("Dhcp"), ServiceReference.EqualityComparerInstance);
+        services.AddIfNew(new ServiceReference("W3SVC"), ServiceReference.EqualityComparerInstance);
+        services.AddIfNew(new ServiceReference("World Wide Web Publishing Service"), ServiceReference.EqualityComparerInstance);
+        Assert.Equal(new[] { "Spooler", "Dhcp", "W3SVC" }, services.Select(a => a.Name));
+
+        var numbers = new System.Collections.Generic.List<int> { 1 };
+        numbers.AddIfNew(0);
+        numbers.AddIfNew(1);
+        Assert.Equal(new[] { 1, 0 }, numbers);
+
+        Assert.Equal(new[] { "robocopy", @"C:\Data\", @"D:\Back up", @"\\server\share\" },
+            @"robocopy C:\Data\ ""D:\Back up"" \\server\share\".SplitCommand());
     }
 }

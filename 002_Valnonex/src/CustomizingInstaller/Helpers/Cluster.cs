@@ -112,7 +112,7 @@ namespace Valnonex.CustomizingInstaller.Utility
 
 		public void TakeClusterGroupOnline(string clusterGroup)
 		{
-			ManagementPath p = new ManagementPath("Mscluster_Clustergroup.Name='" + clusterGroup + "'");
+			ManagementPath p = new ManagementPath("MSCluster_ResourceGroup.Name='" + clusterGroup + "'");
 			using (ManagementObject resourceGroup = new ManagementObject(_scope, p, null))
 			{
 				try

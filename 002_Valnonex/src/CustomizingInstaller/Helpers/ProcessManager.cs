@@ -38,9 +38,10 @@ namespace Valnonex.CustomizingInstaller.Utility
                 info.CreateNoWindow = true;
                 var proc = Process.Start(info);
 
-                proc.WaitForExit(300000);
+                var errorReading = proc.StandardError.ReadToEndAsync();
                 string output = proc.StandardOutput.ReadToEnd();
-                string error = proc.StandardError.ReadToEnd();
+                proc.WaitForExit(300000);
+                string error = errorReading.Result;
                 if (_fileListener != null)
                 {
                     _fileListener.WriteLine("Updating DB-Schema progress :");

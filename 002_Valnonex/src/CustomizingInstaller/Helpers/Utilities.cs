@@ -73,7 +73,7 @@ namespace CustomizingInstaller.Helpers
                     }
                     else
                     {
-                        string relPath = Path.Combine(root, filePath);
+                        string relPath = Path.Combine(root, filePath.Trim());
                         relPath = relPath.Trim().Replace("\\", "/");
                         filesSaveList.Add(relPath);
                     }

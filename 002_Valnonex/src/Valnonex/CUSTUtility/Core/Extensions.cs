@@ -68,7 +68,7 @@ namespace Valnonex.CUSTUtility.Core
                     break;
                 case EnumStringChoice.Description:
                     {
-                        object[] o = enumeration.GetType().GetField(en).GetCustomAttributes(typeof (DescriptionAttribute), false);
+                        object[] o = enumeration.GetType().GetField(en)?.GetCustomAttributes(typeof (DescriptionAttribute), false) ?? new object[0];
                         if (o.Length == 1)
                         {
                             return ((DescriptionAttribute) o[0]).Description;
@@ -80,7 +80,7 @@ namespace Valnonex.CUSTUtility.Core
                     if (tc == TypeCode.Int32)
                     {
                         var iv = (int) Convert.ChangeType(enumeration, tc);
-                        object[] o = enumeration.GetType().GetField(en).GetCustomAttributes(typeof (DescriptionAttribute), false);
+                        object[] o = enumeration.GetType().GetField(en)?.GetCustomAttributes(typeof (DescriptionAttribute), false) ?? new object[0];
                         if (o.Length == 1)
                         {
                             return string.Format(choice == EnumStringChoice.IntegerAndDescription ? "{0} - {1}" : "{1} - {0}", iv.ToString(CultureInfo.InvariantCulture), ((DescriptionAttribute) o[0]).Description);

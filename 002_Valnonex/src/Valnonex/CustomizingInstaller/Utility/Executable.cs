@@ -144,6 +144,7 @@ namespace Valnonex.CustomizingInstaller.Utility
 
             if (cmd.In(StringComparison.OrdinalIgnoreCase, "powershell", "powershell.exe"))
             {
+                if (arg.Count == 0) return null;
                 cmd = arg[0]; arg.RemoveAt(0);
                 var script = Strings.Join(arg, " ");
                 return new Executable(sequence, null, ExecutableOperation.None, null, script) { PowerShell = cmd };

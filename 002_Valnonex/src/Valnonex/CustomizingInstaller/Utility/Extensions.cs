@@ -233,8 +233,7 @@ namespace Valnonex.CustomizingInstaller.Utility
         {
             if (comparer == null)
                 comparer = EqualityComparer<T>.Default;
-            var v = values.FirstOrDefault(a => comparer.Equals(a, value));
-            if (v == null)
+            if (!values.Any(a => comparer.Equals(a, value)))
                 values.Add(value);
         }
         

@@ -19,7 +19,11 @@ namespace Valnonex.CustomizingInstaller.Utility
         }
 
         [XmlIgnore]
-        public CultureInfo DefaultLanguage { get; set; }
+        public CultureInfo DefaultLanguage
+        {
+            get { return _defaultLanguage; }
+            set { _defaultLanguage = value; }
+        }
 
         public string SourceUrl;
 

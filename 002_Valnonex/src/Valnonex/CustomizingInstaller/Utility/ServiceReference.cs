@@ -61,12 +61,12 @@ namespace Valnonex.CustomizingInstaller.Utility
 
             public bool Equals(ServiceReference x, ServiceReference y)
             {
-                return x.App == y.App || string.Equals(x.Name, y.Name, StringComparison.OrdinalIgnoreCase);
+                return (x.App == y.App && x.App != ServiceApp.Unknown) || string.Equals(x.Name, y.Name, StringComparison.OrdinalIgnoreCase);
             }
 
             public int GetHashCode(ServiceReference obj)
             {
-                return obj.GetHashCode();
+                return obj.App != ServiceApp.Unknown ? obj.App.GetHashCode() : StringComparer.OrdinalIgnoreCase.GetHashCode(obj.Name);
             }
 
             public static EqualityComparer Instance => _instance ?? (_instance = new EqualityComparer());

@@ -219,6 +219,8 @@ namespace Valnonex.CustomizingInstaller.Utility
                             inString = !inString;
                         break;
                     case ' ':
+                        if (oc == '\\')
+                            sb.Append(oc);
                         if (inString)
                         {
                             sb.Append(c);
@@ -231,6 +233,8 @@ namespace Valnonex.CustomizingInstaller.Utility
                         }
                         break;
                     case '\\':
+                        if (oc == '\\')
+                            sb.Append(oc);
                         break;
                     default:
                         if (oc == '\\')
@@ -240,6 +244,8 @@ namespace Valnonex.CustomizingInstaller.Utility
                 }
                 oc = c;
             }
+            if (oc == '\\')
+                sb.Append(oc);
             if (sb.Length > 0)
                 args.Add(sb.ToString());
 

@@ -29,7 +29,7 @@ namespace Valnonex.CustomizingInstaller.Utility
 
         public override string ToString()
         {
-            return Value.ToString();
+            return Value?.ToString() ?? string.Empty;
         }
     }
 }
