@@ -55,6 +55,7 @@ public class UEMConsoleServiceTests : IClassFixture<UEMConsoleServiceFixture>
         var mac = all["Items"].Single(d => (string)d["Name"] == "MAC-DESIGN-01");
         Assert.Equal("macOS", (string)mac["OSPlatform"]);
         Assert.Equal("14.5", (string)mac["OSVersion"]);
+        Assert.Equal("Server 2008 R2", (string)all["Items"].Single(d => (string)d["Name"] == "PC-BERLIN-01")["OSVersion"]);
         Assert.Equal("Classic", (string)mac["ManagementTypeString"]);
         var iphone = all["Items"].Single(d => (string)d["Name"] == "iPhone Clara");
         Assert.Equal("Clara Vogt", (string)iphone["PrincipalUserName"]);
@@ -161,9 +162,30 @@ public class UEMDeviceODataMapperTests
     }
 
     [Fact]
+    public void TotalCount_IsAddedWithoutChangingAnEncodedFilter()
+    {
+        var context = new ODataQueryContext(ODataModelHandler.Model, typeof(UEMDevice), new ODataPath());
+        var request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1/api/UEMDevices?$filter=Name eq 'A%26B%3D%2B1'");
+        var options = new Valnonex.UEMConsole.Common.OData.ODataManager().Transform<UEMConsole.Tests.Item>(new ODataQueryOptions<UEMDevice>(context, request), null, true);
+        Assert.Equal("Name eq 'A&B=+1'", options.Filter.RawValue);
+        Assert.Equal("true", options.RawValues.Count);
+    }
+
+    [Fact]
+    public void TranslationsAndDeepComparisons_CoverFallbacksAndRepeats()
+    {
+        Assert.Equal(TranslationKey.Classic, TranslationManager.GetTranslationKey(TranslationManager.GetTranslation(TranslationKey.Classic, Language.De), Language.De));
+        Assert.True(Valnonex.UEMConsole.Common.Add.DeepComparer.Compare(new[] { "a", "a", "b" }, new[] { "a", "b", "a" }));
+        Assert.False(Valnonex.UEMConsole.Common.Add.DeepComparer.Compare(new[] { "a", "a", "b" }, new[] { "a", "b", "b" }));
+        Assert.True(Valnonex.UEMConsole.Common.Add.DeepComparer.Compare(new[] { null, "b" }, new[] { null, "b" }));
+    }
+
+    [Fact]
     public void Devices_CannotBeOrderedByAnUnknownColumn()
     {
         var service = new ServiceStoreDeviceService(null);
         Assert.Throws<ArgumentException>(() => service.Get(new QueryOptions { OrderBy = new[] { new Order { Column = "NT4DomainName" } } }));
     }
 }
+
+namespace UEMConsole.Tests { public class Item { public int Id { get; set; } public string Name { get; set; } } }

@@ -29,6 +29,7 @@ public class CommonTests
         Assert.Equal("localhost", cs.Server);
 
         Assert.True(new ConnectionString("Server=x;Integrated Security=SSPI").IntegratedSecurity);
+        Assert.True(new ConnectionString("Server=x;Integrated Security=yes;User ID=sa").IntegratedSecurity);
         Assert.Null(((ConnectionString)null).SetLogin("sa"));
     }
 
@@ -125,7 +126,7 @@ public class CommonTests
         Assert.Throws<InvalidOperationException>(() => new AutomapperTypeAdapter { AllowDynamicMapping = false }.Adapt<Device, Uri>(device));
     }
 
-    [System.Runtime.Serialization.DataContract] public class Place { public string City { get; set; } }
+    [System.Runtime.Serialization.DataContract] public class Place { public string City { get; set; } public string LocationCode { get; set; } }
     public class Customer { public Place Location { get; set; } }
 
     [Fact]
@@ -134,10 +135,14 @@ public class CommonTests
         var table = new DataTable();
         table.Columns.Add("Billing_City", typeof(string));
         table.Columns.Add("LocationCity", typeof(string));
+        table.Columns.Add("LocationLocationCode", typeof(string));
         var target = table.NewRow();
-        new AutomapperTypeAdapter().Adapt(new Customer { Location = new Place { City = "Bonn" } }, target);
+        new AutomapperTypeAdapter().Adapt(new Customer { Location = new Place { City = "Bonn", LocationCode = "53113" } }, target);
         Assert.Equal("Bonn", target["LocationCity"]);
+        Assert.Equal("53113", target["LocationLocationCode"]);
         Assert.Equal(DBNull.Value, target["Billing_City"]);
+        var back = new AutomapperTypeAdapter().Adapt<DataRow, Customer>(target);
+        Assert.Equal(("Bonn", "53113"), (back.Location.City, back.Location.LocationCode));
     }
 
     [Fact]
@@ -185,6 +190,7 @@ public class CommonTests
         Assert.Equal(("Settings", @"SOFTWARE\App"), (set.Name, set.Path));
         Assert.Equal(@"SOFTWARE", new RegistryKeySet(@"SOFTWARE\App").Path);
         Assert.Throws<ArgumentOutOfRangeException>(() => new RegistryKeySet("SOFTWARE"));
+        Assert.Equal(("SOFTWARE", ""), (new RegistryKeySet(@"HKEY_LOCAL_MACHINE\SOFTWARE").Name, new RegistryKeySet(@"HKEY_LOCAL_MACHINE\SOFTWARE").Path));
         set.Values.Add(new RegistryValue { Name = "Port", Value = 9000, ValueKind = RegistryValueKind.DWord });
         Assert.Equal(9000, set.GetValue("port"));
 

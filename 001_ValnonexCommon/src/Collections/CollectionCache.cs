@@ -89,7 +89,7 @@ namespace Valnonex.Common.Collections
             {
                 // A Lazy keeps the exception its factory threw, so the failed entry is dropped to
                 // let the next call run the factory again.
-                Cache.Remove(key.ToString());
+                if (key != null) Cache.Remove(key.ToString());
                 throw;
             }
         }

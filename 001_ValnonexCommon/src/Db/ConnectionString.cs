@@ -288,10 +288,10 @@ namespace Valnonex.Common.Db
             get
             {
                 string val = GetAt<string>(Keywords.IntegratedSecurity);
-                // SSPI cannot be converted to bool, so it is rewritten as true in the builder and
-                // true is returned; other values go through GetAt<bool>, and a missing key reads
-                // as false.
-                if (!string.IsNullOrWhiteSpace(val) && val.Equals("SSPI", StringComparison.OrdinalIgnoreCase))
+                // SSPI and yes cannot be converted to bool, so they are rewritten as true in the
+                // builder and true is returned; other values go through GetAt<bool>, and a missing
+                // key reads as false.
+                if (!string.IsNullOrWhiteSpace(val) && (val.Equals("SSPI", StringComparison.OrdinalIgnoreCase) || val.Equals("yes", StringComparison.OrdinalIgnoreCase)))
                 {
                     SetAt(Keywords.IntegratedSecurity, "true");
                     return true;

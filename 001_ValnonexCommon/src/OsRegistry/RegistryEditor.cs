@@ -128,9 +128,9 @@ namespace Valnonex.Common.OsRegistry
             Guard.NullArgument(parentKey, nameof(parentKey));
             Guard.NullArgument(key, nameof(key));
 
-            // If OpenSubKey with key.Path under parentKey returns null, CreateSubKey creates
-            // key.Name there, or opens it when it already exists.
-            using (var subKey = parentKey.OpenSubKey(key.Path) ?? parentKey.CreateSubKey(key.Name))
+            // key.Name is opened for writing under parentKey; if it is missing, CreateSubKey
+            // creates it there.
+            using (var subKey = parentKey.OpenSubKey(key.Name, true) ?? parentKey.CreateSubKey(key.Name))
             {
                 foreach (var value in key.Values)
                 {
@@ -192,11 +192,11 @@ namespace Valnonex.Common.OsRegistry
             if (key == null) return null;
 
             // key.ToString() gives the full name starting with HKEY_LOCAL_MACHINE, which the
-            // RegistryKeySet constructor strips. GetValue with default options expands environment
-            // variables in expandable strings, so such values hold the expanded text.
+            // RegistryKeySet constructor strips. Expandable strings are read unexpanded, so writing
+            // the set back keeps their environment variable references.
             var set = new RegistryKeySet(key.ToString())
             {
-                Values = key.GetValueNames().Select(a => new RegistryValue {Name = a, ValueKind = key.GetValueKind(a), Value = key.GetValue(a)}).ToList()
+                Values = key.GetValueNames().Select(a => new RegistryValue {Name = a, ValueKind = key.GetValueKind(a), Value = key.GetValue(a, null, RegistryValueOptions.DoNotExpandEnvironmentNames)}).ToList()
             };
 
             foreach (var subKeyName in key.GetSubKeyNames())
@@ -206,9 +206,9 @@ namespace Valnonex.Common.OsRegistry
                     using (var subKey = key.OpenSubKey(subKeyName, RegistryKeyPermissionCheck.ReadSubTree))
                     {
                         // If the child was removed after its name was listed, OpenSubKey returns
-                        // null and a null entry is added.
+                        // null and no entry is added.
                         var subkeySet = FillSet(subKey, safe);
-                        set.SubKeys.Add(subkeySet);
+                        if (subkeySet != null) set.SubKeys.Add(subkeySet);
                     }
                 }
                 catch (SecurityException e)
@@ -270,8 +270,9 @@ namespace Valnonex.Common.OsRegistry
         internal static void GetAccessControl(RegistryKey key)
         {
             // Null keys are ignored; the descriptor is discarded, so the call matters only for any
-            // exception it throws.
-            key?.GetAccessControl(AccessControlSections.All);
+            // exception it throws. Only the access rules are asked for, as reading the audit rules
+            // needs the security privilege.
+            key?.GetAccessControl(AccessControlSections.Access);
         }
     }
 
@@ -316,11 +317,11 @@ namespace Valnonex.Common.OsRegistry
                 // Example: "HKEY_LOCAL_MACHINE\SOFTWARE\App\Settings" gives Name Settings, and
                 // removing the 18-character hive prefix and its backslash gives Path =
                 // Substring(19, 40 - 19 - 8 - 1 = 12) = SOFTWARE\App. A key directly under the
-                // hive makes the length -1 and Substring throws.
+                // hive gets the empty Path.
                 if (path.StartsWith(baseKeyName))
                 {
                     Path = path.Substring(baseKeyName.Length + 1,
-                        path.Length - (baseKeyName.Length + 1) - Name.Length - 1);
+                        Math.Max(0, path.Length - (baseKeyName.Length + 1) - Name.Length - 1));
                 }
                 else
                 {

@@ -137,7 +137,7 @@ namespace Valnonex.UEMConsole.Common.Add
                 var counter = 0;
                 foreach (var a2 in array2)
                 {
-                    if (a1.GetType().IsValueType || a1.GetType() == typeof(string))
+                    if (a1 != null && (a1.GetType().IsValueType || a1.GetType() == typeof(string)))
                     { 
                         if (a1.Equals(a2)) counter++;                        
                     }
@@ -147,7 +147,13 @@ namespace Valnonex.UEMConsole.Common.Add
                     }
                 }
 
-                if (counter != 1)
+                // a1 must stand in array2 as often as in array1
+                foreach (var a2 in array1)
+                {
+                    if (Compare(a1, a2)) counter--;
+                }
+
+                if (counter != 0)
                 {
                     return false;
                 }

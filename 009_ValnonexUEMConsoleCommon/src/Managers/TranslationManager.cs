@@ -32,6 +32,8 @@ namespace Valnonex.UEMConsole.Common.Managers
                 throw new Exception(string.Format("Translation set {0} not exists", language));
 
             var values = translations.Where(e => e.Value.ToLower().Equals(text)).ToList();
+            if (values.Count == 0 && language != Language.EngUS)
+                return GetTranslationKey(text, Language.EngUS);
             return values.Count == 0 ? null : (TranslationKey?)values[0].Key;
         }
 
@@ -189,7 +191,7 @@ namespace Valnonex.UEMConsole.Common.Managers
             FillTranslation(TranslationKey.EmpirumDistributionOptionRevokeCountIsLessOrEqualZero, Language.EngUS,
                 "Revoke Count is less or equal zero.");
             FillTranslation(TranslationKey.EmpirumDistributionOptionRevokeCountIsLessOrEqualZero, Language.De,
-                "Warning error occured during working with Empirum server.");
+                "Revoke Count is less or equal zero.");
 
             FillTranslation(TranslationKey.EmpirumDistributionOptionRevokeDateIsInThePast, Language.EngUS,
                 "\"User can postpone\" can only be set for future dates.");
@@ -199,7 +201,7 @@ namespace Valnonex.UEMConsole.Common.Managers
             FillTranslation(TranslationKey.EmpirumDistributionOptionRevokeCountAndRevokeDateAreNull, Language.EngUS,
                 "RevokeCount and RevokeDate are Null.");
             FillTranslation(TranslationKey.EmpirumDistributionOptionRevokeCountAndRevokeDateAreNull, Language.De,
-                "Warning error occured during working with Empirum server.");
+                "RevokeCount and RevokeDate are Null.");
 
             FillTranslation(TranslationKey.RolloutEndDateLessThanRolloutStartDateError, Language.EngUS,
                 "Rollout End Date should be more than Rollout Start Date.");

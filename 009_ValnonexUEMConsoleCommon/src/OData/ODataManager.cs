@@ -67,7 +67,7 @@ namespace Valnonex.UEMConsole.Common.OData
 
                 IEnumerable<string> querycollection =
                     from e in collectionQuery.Cast<string>()
-                    select e + "=" + collectionQuery[e];
+                    select e + "=" + Uri.EscapeDataString(collectionQuery[e]);
                 string querystr = string.Join("&", querycollection);
 
                 UriBuilder builder = new UriBuilder(originalRequestUri);

@@ -82,10 +82,10 @@ namespace Valnonex.Common.DomainModel.Adapter
         /// <returns></returns>
         public TTarget Adapt<TTarget>(object source, TTarget target) where TTarget : class
         {
-            // Casting source to dynamic moves overload resolution to run time, where source's
-            // actual type lets the binder pick the two-type-parameter overload below, so the map
-            // is ensured for the concrete source type rather than for object.
-            return this.Adapt((dynamic)source, target);
+            // As in Adapt<TTarget>(object), the map is ensured by reflection for the source's
+            // runtime type, so a plain object source maps too; a null source fails at GetType().
+            typeof(AutomapperTypeAdapter).GetMethod("EnsureMapExists", BindingFlags.NonPublic | BindingFlags.Instance)?.MakeGenericMethod(source.GetType(), typeof(TTarget)).Invoke(this, new Object[] { });
+            return (TTarget)AutoMapper.Mapper.Map(source, target, source.GetType(), typeof(TTarget));
         }
 
         /// <summary>

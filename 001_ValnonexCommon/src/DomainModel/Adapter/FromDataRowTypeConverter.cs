@@ -91,9 +91,9 @@ namespace Valnonex.Common.DomainModel.Adapter
                             }
 
                             // For prefix Address, column AddressStreet and property Street,
-                            // IndexOf returns -1, so Substring starts at -1 + 7 + 1 = 7 and yields
-                            // Street, which is then compared ignoring case.
-                            string columnName = isPrefixEmpty ? dataColumnName : dataColumnName.Substring(propInfo.Name.IndexOf(prefix, StringComparison.OrdinalIgnoreCase) + prefix.Length + 1);
+                            // Substring starts after the prefix, at 7, and yields Street, which is
+                            // then compared ignoring case.
+                            string columnName = isPrefixEmpty ? dataColumnName : dataColumnName.Substring(prefix.Length);
                             if (string.Compare(propInfo.Name, columnName, StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 if (propInfo.PropertyType.IsEnum)

@@ -92,10 +92,9 @@ namespace Valnonex.Common.DomainModel.Adapter
                                 }
                             }
 
-                            // With prefix Address, column AddressStreet and property Street,
-                            // IndexOf gives -1, so the compared name starts at index 7 and is
-                            // Street.
-                            string columnName = string.IsNullOrEmpty(prefix) ? dataColumnName : dataColumnName.Substring(propInfo.Name.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length + 1);
+                            // With prefix Address, column AddressStreet and property Street, the
+                            // compared name starts after the prefix, at index 7, and is Street.
+                            string columnName = string.IsNullOrEmpty(prefix) ? dataColumnName : dataColumnName.Substring(prefix.Length);
                             if (string.Compare(propInfo.Name, columnName, StringComparison.OrdinalIgnoreCase) == 0)
                             {
                                 object propertyValue = propInfo.GetValue(source, null);

@@ -206,7 +206,7 @@ namespace Valnonex.UEMConsole.Common.Services.ServiceStore
                                                         When T(SPSComputerClassOS).Name like '%Windows%Vista%' Then 'Vista'
                                                         When T(SPSComputerClassOS).Name like '%Windows%7%' Then '7'
                                                         When T(SPSComputerClassOS).Name like '%Windows%8.1%' Then '8.1'
-                                                        When T(SPSComputerClassOS).Name like '%Windows%8%' Then '8'
+                                                        When T(SPSComputerClassOS).Name like '%Windows 8%' Then '8'
                                                         When T(SPSComputerClassOS).Name like '%Windows%10%' Then '10'
                                                         When T(SPSComputerClassOS).Name like '%Windows Server 2003 R2%' Then 'Server 2003 R2'
                                                         When T(SPSComputerClassOS).Name like '%Windows Server 2003%' Then 'Server 2003'
@@ -312,7 +312,7 @@ namespace Valnonex.UEMConsole.Common.Services.ServiceStore
                 "SUBQUERY([SPSComputerClassBase] AS computer, count(DISTINCT, computer.Name), computer.GroupAssignments.Services.ID = base.ID AND computer.GroupAssignments.Status=1 AND base.ServiceType = 2 AND base.ManagedBy = 10)"));
             columnDefinitions.Add(
                 new ColumnPair(SPSArticleClassBaseColumnDefinitions.UEMObjectsInstalledCountInActiveGroups,
-                    "SUBQUERY([SPSComputerClassBase] AS computer, count(DISTINCT, computer.Name), base.ServiceType = 2 AND base.ManagedBy = 10 AND base.Name = computer.T(SPSInventoryClassApplication).ReportedApplication.Manufacturer + ' ' + computer.T(SPSInventoryClassApplication).ReportedApplication.Name + ' ' + computer.T(SPSInventoryClassApplication).ReportedApplication.Version AND computer.T(SPSInventoryClassApplication).Installed = 1)"));
+                    "SUBQUERY([SPSComputerClassBase] AS computer, count(DISTINCT, computer.Name), computer.GroupAssignments.Services.ID = base.ID AND computer.GroupAssignments.Status=1 AND base.ServiceType = 2 AND base.ManagedBy = 10 AND base.Name = computer.T(SPSInventoryClassApplication).ReportedApplication.Manufacturer + ' ' + computer.T(SPSInventoryClassApplication).ReportedApplication.Name + ' ' + computer.T(SPSInventoryClassApplication).ReportedApplication.Version AND computer.T(SPSInventoryClassApplication).Installed = 1)"));
             columnDefinitions.Add(
                 new ColumnPair(SPSArticleClassBaseColumnDefinitions.UEMObjectRolloutProgressGeneralInstall,
                     "T(UEMObjectRolloutProgressGeneralClass).Installed"));

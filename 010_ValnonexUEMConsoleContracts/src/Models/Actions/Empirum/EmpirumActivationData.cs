@@ -27,7 +27,10 @@ namespace Valnonex.UEMConsole.Contracts.Models.Actions.Empirum
         public EmpirumActivationDeviceData(EmpirumActionType action, Domain.Models.UEMDeviceDomain device, string groupId, ActivationScope scope, EmpirumActivationFlags flags) : base(action, scope, flags)
         {
             Device = device;
+            _groupId = groupId;
         }
+
+        private readonly string _groupId;
 
         public Domain.Models.UEMDeviceDomain Device { get; set; }
         
@@ -35,7 +38,7 @@ namespace Valnonex.UEMConsole.Contracts.Models.Actions.Empirum
 
         public Domain.Models.UEMAssignmentGroupDomain Group { get; set; }
         
-        public string GroupId => Group?.EmpirumId.ToString();
+        public string GroupId => Group?.EmpirumId.ToString() ?? _groupId;
 
         public string Wol { get; set; }
 

@@ -48,6 +48,7 @@ namespace Valnonex.UEMConsole.Engines
             }
             catch (Exception e)
             {
+                throw new Exception("The rollout progress calculation failed.", e);
             }
         }
     }
