@@ -210,6 +210,9 @@ namespace Valnonex.CustomizingInstaller.Utility
             var sb = new StringBuilder();
             foreach (var c in cmd)
             {
+                // a backslash is kept, unless it escapes a quote
+                if (oc == '\\' && c != '"')
+                    sb.Append(oc);
                 switch (c)
                 {
                     case '"':
@@ -219,8 +222,6 @@ namespace Valnonex.CustomizingInstaller.Utility
                             inString = !inString;
                         break;
                     case ' ':
-                        if (oc == '\\')
-                            sb.Append(oc);
                         if (inString)
                         {
                             sb.Append(c);
@@ -233,12 +234,8 @@ namespace Valnonex.CustomizingInstaller.Utility
                         }
                         break;
                     case '\\':
-                        if (oc == '\\')
-                            sb.Append(oc);
                         break;
                     default:
-                        if (oc == '\\')
-                            sb.Append(oc);
                         sb.Append(c);
                         break;
                 }
