@@ -166,7 +166,7 @@ namespace BRIRITIX
                     }
                     else
                     {
-                        GeneratedString = CustomString.GenerateRandomString(GeneratedPwdMinLength, GeneratedPwdMaxLength, GeneratedPwdUseSmallLetters, GeneratedPwdUseBigLetters, GeneratedPwdUseNumbers, GeneratedPwdUseSpecialChars);
+                        GeneratedString = CustomString.GenerateRandomString(GeneratedPwdMinLength, GeneratedPwdMaxLength + 1, GeneratedPwdUseSmallLetters, GeneratedPwdUseBigLetters, GeneratedPwdUseNumbers, GeneratedPwdUseSpecialChars);
                     }
                 }
                 else
@@ -185,7 +185,7 @@ namespace BRIRITIX
 
         public static string GenerateRandomString(int GeneratedStringMinLength, int GeneratedStringMaxLength, bool UseSmallLetters, bool UseBigLetters, bool UseNumbers, bool UseSpecialSigns)
         {
-            int stringlen = SecureNext(GeneratedStringMinLength, GeneratedStringMaxLength + 1);
+            int stringlen = SecureNext(GeneratedStringMinLength, GeneratedStringMaxLength);
             string RETVAL = GenerateString(stringlen, UseSmallLetters, UseBigLetters, UseNumbers, UseSpecialSigns);
 
             return RETVAL;
