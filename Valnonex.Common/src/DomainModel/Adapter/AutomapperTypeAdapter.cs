@@ -30,7 +30,7 @@ namespace Valnonex.Common.DomainModel.Adapter
             this.AllowDynamicMapping = true;
         }
         /// <summary>
-        /// Lock objekt for CreateMap. It is necessary, because of dynamic-<see cref="CreatDynamicFromDataRowMap{TTarget}"/>creation of map objektes.
+        /// Lock objekt for CreateMap. It is necessary, because of dynamic-<see cref="CreateDynamicFromDataRowMap{TTarget}"/>creation of map objektes.
         /// </summary>
         private static readonly object AutoMapperLock = new object();
         /// <summary>
@@ -114,7 +114,7 @@ namespace Valnonex.Common.DomainModel.Adapter
         /// Creates a map between an database-object and an type.
         /// </summary>
         /// <typeparam name="TTarget">target type</typeparam>
-        private void CreatDynamicFromDataRowMap<TTarget>() where TTarget : class
+        private void CreateDynamicFromDataRowMap<TTarget>() where TTarget : class
         {
             // ConvertUsing replaces member-by-member mapping, so the whole conversion is delegated
             // to the converter, which matches columns to properties by name.
@@ -125,7 +125,7 @@ namespace Valnonex.Common.DomainModel.Adapter
         /// Creates a map between an type and an database-object.
         /// </summary>
         /// <typeparam name="TSource">source type</typeparam>
-        private void CreatDynamicToDataRowMap<TSource>() where TSource : class
+        private void CreateDynamicToDataRowMap<TSource>() where TSource : class
         {
             // The converter writes into an existing row, so this map works only when a destination
             // DataRow is passed, as with Adapt(source, target).
@@ -178,11 +178,11 @@ namespace Valnonex.Common.DomainModel.Adapter
                             // the from-row converter.
                             if (typeof(TSource) == typeof(DataRow))
                             {
-                                this.CreatDynamicFromDataRowMap<TTarget>();
+                                this.CreateDynamicFromDataRowMap<TTarget>();
                             }
                             else if (typeof(TTarget) == typeof(DataRow))
                             {
-                                this.CreatDynamicToDataRowMap<TSource>();
+                                this.CreateDynamicToDataRowMap<TSource>();
                             }
                             else
                             {

@@ -236,7 +236,7 @@ namespace Valnonex.Common.Db
                 string result = GetAt<string>(Keywords.DataSource);
                 if (string.IsNullOrEmpty(result))
                 {
-                    result = (string)GetAt<string>(Keywords.Server);
+                    result = GetAt<string>(Keywords.Server);
                 }
 
                 return result;
@@ -264,7 +264,7 @@ namespace Valnonex.Common.Db
                 string result = GetAt<string>(Keywords.InitialCatalog);
                 if (string.IsNullOrEmpty(result))
                 {
-                    result = (string)GetAt<string>(Keywords.Database);
+                    result = GetAt<string>(Keywords.Database);
                 }
 
                 return result;
