@@ -19,59 +19,59 @@ namespace BRIRITIX.MobileIron
         {
             if (!GlobalConfig.ConfigIsInitialized) GlobalConfig.InitializeConfig();
             JsonReqObj reqResponse = new JsonReqObj();
-            string TestString = "";
+            string resultText = "";
             foreach (var dynEntry in JSONFile.HttpReqResponseBody)
             {
-                TestString = TestString + "{";
+                resultText = resultText + "{";
                 foreach (var entry in (JsonObject)JSONFile.HttpReqResponseBody[dynEntry.Key])
                 {
                     string KeyName = entry.Key;
                     if (entry.Value.ContainsKey("name"))
                     {
-                        string KeyName2 = entry.Value["name"].ToString();
-                        string KeyName3 = string.Empty;
+                        string entryName = entry.Value["name"].ToString();
+                        string entryValue = string.Empty;
                         if (entry.Value["value"] == null)
-                            KeyName3 = "\"\"";
+                            entryValue = "\"\"";
                         else
-                            KeyName3 = entry.Value["value"].ToString();
-                        TestString = TestString + @KeyName2 + ":" + @KeyName3 + ",";
+                            entryValue = entry.Value["value"].ToString();
+                        resultText = resultText + entryName + ":" + entryValue + ",";
                     }
                 }
-                TestString = TestString.Substring(0, TestString.Length - 1);
+                resultText = resultText.Substring(0, resultText.Length - 1);
             }
-            TestString = TestString + "}";
-            return TestString;
+            resultText = resultText + "}";
+            return resultText;
         }
 
         public static MobileDevice ReadDeviceDetailData(JsonReqObj JSONFile)
         {
             MobileDevice mobileDevice = new MobileDevice();
-            string TestString = ReadJsonByNameAndValue(JSONFile).ToString().Replace("user.uuid", "uuid_user").Replace("common.uuid", "uuid_common").Replace("ios.uuid", "uuid_ios");
-            TestString = TestString.Replace("common.", "");
-            TestString = TestString.Replace("ios.", "");
-            TestString = TestString.Replace("user.", "");
-            TestString = TestString.Replace(" ", "_");
+            string resultText = ReadJsonByNameAndValue(JSONFile).Replace("user.uuid", "uuid_user").Replace("common.uuid", "uuid_common").Replace("ios.uuid", "uuid_ios");
+            resultText = resultText.Replace("common.", "");
+            resultText = resultText.Replace("ios.", "");
+            resultText = resultText.Replace("user.", "");
+            resultText = resultText.Replace(" ", "_");
             try
             {
-                mobileDevice = JsonConvert.DeserializeObject<MobileDevice>(TestString);
+                mobileDevice = JsonConvert.DeserializeObject<MobileDevice>(resultText);
             }
             catch (Exception ErrorMessage)
             {
-                ErrorLog.WriteToLog(ErrorMessage + "\r\n" + TestString, 3);
+                ErrorLog.WriteToLog(ErrorMessage + "\r\n" + resultText, 3);
             }
             return mobileDevice;
         }
 
         public static string ReadAllDeviceData(JsonReqObj JSONFile)
         {
-            string TestString = String.Empty;
-            TestString = TestString + @"Total Count:" + JSONFile.HttpReqResponseBody["totalCount"]?.ToString() + "\r\n" + "\r\n";
+            string resultText = String.Empty;
+            resultText = resultText + @"Total Count:" + JSONFile.HttpReqResponseBody["totalCount"]?.ToString() + "\r\n" + "\r\n";
 
             foreach (var dynEntry in JSONFile.HttpReqResponseBody)
             {
-                TestString = TestString + @dynEntry.Key + ":" + @JSONFile.HttpReqResponseBody[dynEntry.Key]?.ToString() + "\r\n";
+                resultText = resultText + dynEntry.Key + ":" + JSONFile.HttpReqResponseBody[dynEntry.Key]?.ToString() + "\r\n";
             }
-            return TestString;
+            return resultText;
         }
 
         public static JsonReqObj GetDeviceDetailData(String Server, int Port, String User, String Password, Guid UUID, int AdminSpaceID)
@@ -129,7 +129,7 @@ namespace BRIRITIX.MobileIron
 
                 using (var httpResponse = webRequest.GetResponse() as HttpWebResponse)
                 {
-                    reqResponse.StatusDescription = httpResponse.StatusDescription.ToString();
+                    reqResponse.StatusDescription = httpResponse.StatusDescription;
                     reqResponse.StatusCode = Convert.ToInt32(httpResponse.StatusCode);
                     if (httpResponse.StatusCode != HttpStatusCode.OK)
                         throw new Exception(String.Format(
@@ -168,7 +168,7 @@ namespace BRIRITIX.MobileIron
                 {
                     using (var httpResponse = webRequest.GetResponse() as HttpWebResponse)
                     {
-                        reqResponse.StatusDescription = httpResponse.StatusDescription.ToString();
+                        reqResponse.StatusDescription = httpResponse.StatusDescription;
                         reqResponse.StatusCode = Convert.ToInt32(httpResponse.StatusCode);
                         if (httpResponse.StatusCode != HttpStatusCode.OK)
                             throw new Exception(String.Format(
@@ -230,7 +230,7 @@ namespace BRIRITIX.MobileIron
 
         public static String ReadAllAdminSpaceLabelsData(JsonReqObj JSONFile, Guid MobileIronSiteConfigurationID)
         {
-            string TestString = String.Empty;
+            string resultText = String.Empty;
             try
             {
                 MobileIronLabel MobileIronLabel = new MobileIronLabel();
@@ -241,28 +241,28 @@ namespace BRIRITIX.MobileIron
                     //label is a JsonValue, so we cast it to JsonObject
                     JsonObject labelObject = (JsonObject)label;
                     MobileIronLabel = JsonConvert.DeserializeObject<MobileIronLabel>(labelObject.ToString());
-                    TestString = TestString + MobileIronSiteConfigurationID.ToString() + ";";
-                    TestString = TestString + @MobileIronLabel.id + ";";
-                    TestString = TestString + @MobileIronLabel.name + ";";
-                    TestString = TestString + @MobileIronLabel.description + ";";
-                    TestString = TestString + @MobileIronLabel.isStatic + ";";
-                    TestString = TestString + @MobileIronLabel.criteria + ";";
-                    TestString = TestString + @MobileIronLabel.deviceCount + ";";
-                    TestString = TestString + @MobileIronLabel.deviceSpaceId + ";";
+                    resultText = resultText + MobileIronSiteConfigurationID.ToString() + ";";
+                    resultText = resultText + MobileIronLabel.id + ";";
+                    resultText = resultText + MobileIronLabel.name + ";";
+                    resultText = resultText + MobileIronLabel.description + ";";
+                    resultText = resultText + MobileIronLabel.isStatic + ";";
+                    resultText = resultText + MobileIronLabel.criteria + ";";
+                    resultText = resultText + MobileIronLabel.deviceCount + ";";
+                    resultText = resultText + MobileIronLabel.deviceSpaceId + ";";
 
-                    TestString = TestString + "\r\n";
+                    resultText = resultText + "\r\n";
                 }
             }
             catch (Exception ErrorMessage)
             {
                 ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
             }
-            return TestString;
+            return resultText;
         }
 
         public static string ReadAllDeviceSpacesData(JsonReqObj JSONFile, Guid MobileIronSiteConfigurationID)
         {
-            string TestString = String.Empty;
+            string resultText = String.Empty;
             try
             {
                 MobileIronDeviceSpace MobileIronDeviceSpace = new MobileIronDeviceSpace();
@@ -273,30 +273,30 @@ namespace BRIRITIX.MobileIron
                     //deviceSpaceId is a JsonValue, so we cast it to JsonObject
                     JsonObject deviceSpaceIdObject = (JsonObject)deviceSpaceId;
                     MobileIronDeviceSpace = JsonConvert.DeserializeObject<MobileIronDeviceSpace>(deviceSpaceIdObject.ToString());
-                    TestString = TestString + MobileIronSiteConfigurationID.ToString() + ";";
-                    TestString = TestString + @MobileIronDeviceSpace.id + ";";
-                    TestString = TestString + @MobileIronDeviceSpace.name + ";";
-                    TestString = TestString + @"/" + MobileIronDeviceSpace.id + "/;";
+                    resultText = resultText + MobileIronSiteConfigurationID.ToString() + ";";
+                    resultText = resultText + MobileIronDeviceSpace.id + ";";
+                    resultText = resultText + MobileIronDeviceSpace.name + ";";
+                    resultText = resultText + @"/" + MobileIronDeviceSpace.id + "/;";
 
-                    TestString = TestString + @MobileIronDeviceSpace.priority + ";";
-                    TestString = TestString + @MobileIronDeviceSpace.status + ";";
-                    TestString = TestString + @MobileIronDeviceSpace.criteria + ";";
-                    TestString = TestString + @MobileIronDeviceSpace.deviceCount + ";";
-                    TestString = TestString + @MobileIronDeviceSpace.admins + ";";
+                    resultText = resultText + MobileIronDeviceSpace.priority + ";";
+                    resultText = resultText + MobileIronDeviceSpace.status + ";";
+                    resultText = resultText + MobileIronDeviceSpace.criteria + ";";
+                    resultText = resultText + MobileIronDeviceSpace.deviceCount + ";";
+                    resultText = resultText + MobileIronDeviceSpace.admins + ";";
 
-                    TestString = TestString + "\r\n";
+                    resultText = resultText + "\r\n";
                 }
             }
             catch (Exception ErrorMessage)
             {
                 ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
             }
-            return TestString;
+            return resultText;
         }
 
         public static String ReadAllDeviceLabelsData(JsonReqObj JSONFile, Guid MobileIronSiteConfigurationID, Guid DeviceUUID)
         {
-            String TestString = String.Empty;
+            String resultText = String.Empty;
             try
             {
                 MobileIronLabel MobileIronLabel = new MobileIronLabel();
@@ -305,24 +305,24 @@ namespace BRIRITIX.MobileIron
                 {
                     JsonObject labelObject = (JsonObject)label;
                     MobileIronLabel = JsonConvert.DeserializeObject<MobileIronLabel>(labelObject.ToString().Replace("@",""));
-                    TestString = TestString + MobileIronSiteConfigurationID.ToString() + ";";
-                    TestString = TestString + DeviceUUID.ToString() + ";";
+                    resultText = resultText + MobileIronSiteConfigurationID.ToString() + ";";
+                    resultText = resultText + DeviceUUID.ToString() + ";";
 
-                    TestString = TestString + @MobileIronLabel.id + ";";
-                    TestString = TestString + CustomDate.Now("dt");
-                    TestString = TestString + "\r\n";
+                    resultText = resultText + MobileIronLabel.id + ";";
+                    resultText = resultText + CustomDate.Now("dt");
+                    resultText = resultText + "\r\n";
                 }
             }
             catch (Exception ErrorMessage)
             {
                 ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
             }
-            return TestString;
+            return resultText;
         }
 
         public static string ReadDeviceAppInventoryData(JsonReqObj JSONFile)
         {
-            string TestString = String.Empty;
+            string resultText = String.Empty;
             try
             {
                 JsonArray apps = new JsonArray();
@@ -349,42 +349,42 @@ namespace BRIRITIX.MobileIron
                         MobileApplication = JsonConvert.DeserializeObject<MobileApplication>(appObject.ToString());
                         try
                         {
-                            TestString = TestString + JSONFile.HttpReqResponseBody["results"][0]["deviceUuid"].ToString().Replace("\"", "") + ";";
-                            TestString = TestString + CustomDate.Now("dt") + ";";
+                            resultText = resultText + JSONFile.HttpReqResponseBody["results"][0]["deviceUuid"].ToString().Replace("\"", "") + ";";
+                            resultText = resultText + CustomDate.Now("dt") + ";";
 
                             String[] splitString = CustomString.String_split(MobileApplication.identifier, new string[] { "." });
                             MobileApplication.name = splitString[splitString.Length - 1];
 
-                            TestString = TestString + MobileApplication.name + ";";
+                            resultText = resultText + MobileApplication.name + ";";
 
-                            TestString = TestString + MobileApplication.identifier + ";";
+                            resultText = resultText + MobileApplication.identifier + ";";
 
                             MobileApplication.manufacturer = splitString.Length > 1 ? splitString[1] : String.Empty;
-                            TestString = TestString + MobileApplication.manufacturer + ";";
-                            TestString = TestString + MobileApplication.version + ";";
+                            resultText = resultText + MobileApplication.manufacturer + ";";
+                            resultText = resultText + MobileApplication.version + ";";
 
                             switch (MobileApplication.platformType)
                             {
                                 case "I":
-                                    TestString = TestString + "ioS" + ";";
+                                    resultText = resultText + "ioS" + ";";
                                     break;
                                 case "A":
-                                    TestString = TestString + "Android" + ";";
+                                    resultText = resultText + "Android" + ";";
                                     break;
                                 case "M":
-                                    TestString = TestString + "Windows Phone" + ";";
+                                    resultText = resultText + "Windows Phone" + ";";
                                     break;
                                 case "E":
-                                    TestString = TestString + "Windows 10 and Windows 8.1" + ";";
+                                    resultText = resultText + "Windows 10 and Windows 8.1" + ";";
                                     break;
                                 case "Q":
-                                    TestString = TestString + "Web Application" + ";";
+                                    resultText = resultText + "Web Application" + ";";
                                     break;
                             }
 
-                            TestString = TestString + MobileApplication.status + ";";
-                            TestString = TestString + MobileApplication.vpnname;
-                            TestString = TestString + "\r\n";
+                            resultText = resultText + MobileApplication.status + ";";
+                            resultText = resultText + MobileApplication.vpnname;
+                            resultText = resultText + "\r\n";
                         }
                         catch (KeyNotFoundException ErrorMessage)
                         {
@@ -397,14 +397,14 @@ namespace BRIRITIX.MobileIron
                     ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["type"].ToString(), 1);
                     ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["messageKey"].ToString(), 1);
                     ErrorLog.WriteToLog(JSONFile.HttpReqResponseBody["messages"][0]["localizedMessage"].ToString(), 1);
-                    TestString = null;
+                    resultText = null;
                 }
             }
             catch (Exception ErrorMessage)
             {
                 ErrorLog.WriteToLog(ErrorMessage.ToString(), 1);
             }
-            return TestString;
+            return resultText;
         }
 
         #endregion
