@@ -67,7 +67,7 @@ namespace BRIRITIX.MobileIron
                         {
                             if (line.Trim() != "" && line != "DeviceUUID;RequestTimeStamp;name;identifier;manufacturer;version;platformType;status;vpnname")
                             {
-                                fileDeviceAppInventBody = fileDeviceAppInventBody + (line) + "\r\n";
+                                fileDeviceAppInventBody = fileDeviceAppInventBody + line + "\r\n";
                             }
                         }
                     }
@@ -81,26 +81,26 @@ namespace BRIRITIX.MobileIron
             // Führe Web-Request aus
             JsonReqObj jsonReqObj = MobileIronFunctions.GetDeviceAppInventory(mobileIronHost, mobileIronPort, mobileIronUser, mobileIronPassword, deviceUUID, adminSpaceID);
 
-            HttpReqObj httpString = new HttpReqObj();
-            httpString.StatusCode = jsonReqObj.StatusCode;
-            httpString.StatusDescription = jsonReqObj.StatusDescription;
+            HttpReqObj httpReqObj = new HttpReqObj();
+            httpReqObj.StatusCode = jsonReqObj.StatusCode;
+            httpReqObj.StatusDescription = jsonReqObj.StatusDescription;
 
             if (jsonReqObj.StatusCode == 200)
             {
                 // Stelle aktuelles Ergebnis an Datensatz voran und Speichere Datei ab. CSV-Datei.
                 string apps = MobileIronFunctions.ReadDeviceAppInventoryData(jsonReqObj);
-                httpString.HttpReqResponseBody = fileDeviceAppInventBody + apps;
-                MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpString);
+                httpReqObj.HttpReqResponseBody = fileDeviceAppInventBody + apps;
+                MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpReqObj);
 
                 //Erfolgreich, wenn der Server die Inventur meldet (kein Fehlertext)
-                this.Successfully.Set(context, apps != null && MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpString));
+                this.Successfully.Set(context, apps != null && MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceAppInventory, httpReqObj));
             }
             else
             {
                 //Nicht erfolgreich
                 this.Successfully.Set(context, false);
-                this.ErrorDescription.Set(context, httpString.StatusDescription);
-                ErrorLog.WriteToLog(httpString.StatusDescription, 1);
+                this.ErrorDescription.Set(context, httpReqObj.StatusDescription);
+                ErrorLog.WriteToLog(httpReqObj.StatusDescription, 1);
             }
         }
     }
