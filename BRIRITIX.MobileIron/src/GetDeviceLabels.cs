@@ -45,13 +45,13 @@ namespace BRIRITIX.MobileIron
 
         protected override void Execute(CodeActivityContext context)
         {
-            string Server = context.GetValue(this.Server);
-            int Port = context.GetValue(this.Port);
-            string User = context.GetValue(this.User);
-            string Password = context.GetValue(this.Password);
-            Guid DeviceUUID = context.GetValue(this.DeviceUUID);
-            int AdminSpaceID = context.GetValue(this.AdminSpaceID);
-            Guid ConfigurationSiteID = context.GetValue(this.ConfigurationSiteID);
+            string mobileIronHost = context.GetValue(this.Server);
+            int mobileIronPort = context.GetValue(this.Port);
+            string mobileIronUser = context.GetValue(this.User);
+            string mobileIronPassword = context.GetValue(this.Password);
+            Guid deviceUUID = context.GetValue(this.DeviceUUID);
+            int adminSpaceID = context.GetValue(this.AdminSpaceID);
+            Guid configurationSiteID = context.GetValue(this.ConfigurationSiteID);
 
 
 
@@ -73,7 +73,7 @@ namespace BRIRITIX.MobileIron
 
                     while ((sWholeLine = sr.ReadLine()) != null)
                     {
-                        if ((!sWholeLine.Contains(DeviceUUID.ToString())) && (sWholeLine != "MobileIronSitConfigurationID;DeviceUUID;LabelID;RequestTimeStamp"))
+                        if ((!sWholeLine.Contains(deviceUUID.ToString())) && (sWholeLine != "MobileIronSitConfigurationID;DeviceUUID;LabelID;RequestTimeStamp"))
                         {
                             csvToWrite = csvToWrite + sWholeLine + "\r\n";
                         }
@@ -90,7 +90,7 @@ namespace BRIRITIX.MobileIron
                 try
                 {
 
-                    JsonReqObj jsonReqObj = MobileIronFunctions.GetAllDeviceLabels(Server, Port, User, Password, AdminSpaceID, DeviceUUID);
+                    JsonReqObj jsonReqObj = MobileIronFunctions.GetAllDeviceLabels(mobileIronHost, mobileIronPort, mobileIronUser, mobileIronPassword, adminSpaceID, deviceUUID);
 
                     if (jsonReqObj.StatusCode == 200)
                     {
@@ -98,7 +98,7 @@ namespace BRIRITIX.MobileIron
                         httpReqObj.StatusCode = jsonReqObj.StatusCode;
                         httpReqObj.StatusDescription = jsonReqObj.StatusDescription;
 
-                        csvToWrite = csvToWrite + (MobileIronFunctions.ReadAllDeviceLabelsData(jsonReqObj, ConfigurationSiteID, DeviceUUID)).Replace("\"", "'");
+                        csvToWrite = csvToWrite + MobileIronFunctions.ReadAllDeviceLabelsData(jsonReqObj, configurationSiteID, deviceUUID).Replace("\"", "'");
 
                         httpReqObj.HttpReqResponseBody = csvToWrite;
                         Successfully.Set(context, MobileIronFunctions.SaveHttpReqObjToFile(fileDeviceLabels, httpReqObj));

@@ -27,13 +27,12 @@ namespace BRIRITIX.MobileIron
 
         protected override void Execute(CodeActivityContext context)
         {
-            string ipAddress = context.GetValue(this.Server);
-            int port = context.GetValue(this.Port);
-            string username = context.GetValue(this.User);
-            string passwordIn = context.GetValue(this.Password);
+            string mobileIronHost = context.GetValue(this.Server);
+            int mobileIronPort = context.GetValue(this.Port);
+            string mobileIronUser = context.GetValue(this.User);
+            string mobileIronPassword = context.GetValue(this.Password);
 
-            JsonReqObj jsonReqObj;
-            jsonReqObj = MobileIronFunctions.GetAllDevicesByState(ipAddress, port, username, passwordIn, DeviceStatus.ToString());
+            JsonReqObj jsonReqObj = MobileIronFunctions.GetAllDevicesByState(mobileIronHost, mobileIronPort, mobileIronUser, mobileIronPassword, DeviceStatus.ToString());
 
             string resultSummary = MobileIronFunctions.ReadAllDeviceData(jsonReqObj);
 

@@ -324,12 +324,12 @@ namespace BRIRITIX.MobileIron
 
         protected override void Execute(CodeActivityContext context)
         {
-            string Server = context.GetValue(this.Server);
-            int Port = context.GetValue(this.Port);
-            string User = context.GetValue(this.User);
-            string Password = context.GetValue(this.Password);
-            Guid DeviceUUID = context.GetValue(this.DeviceUUID);
-            int AdminSpaceID = context.GetValue(this.AdminSpaceID);
+            string mobileIronHost = context.GetValue(this.Server);
+            int mobileIronPort = context.GetValue(this.Port);
+            string mobileIronUser = context.GetValue(this.User);
+            string mobileIronPassword = context.GetValue(this.Password);
+            Guid deviceUUID = context.GetValue(this.DeviceUUID);
+            int adminSpaceID = context.GetValue(this.AdminSpaceID);
 
 
             if (!GlobalConfig.ConfigIsInitialized)
@@ -337,7 +337,7 @@ namespace BRIRITIX.MobileIron
                 GlobalConfig.InitializeConfig();
             }
 
-            JsonReqObj jsonReqObj = MobileIronFunctions.GetDeviceDetailData(Server, Port, User, Password, DeviceUUID, AdminSpaceID);
+            JsonReqObj jsonReqObj = MobileIronFunctions.GetDeviceDetailData(mobileIronHost, mobileIronPort, mobileIronUser, mobileIronPassword, deviceUUID, adminSpaceID);
 
             BRIRITIX.MobileDevice mobiledevice = new BRIRITIX.MobileDevice();
 
