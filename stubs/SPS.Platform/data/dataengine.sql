@@ -62,7 +62,7 @@ INSERT INTO "SPSComputer" VALUES
  'MAC-DESIGN-01', 'SN-5005', 'INV-5005', 'MacBook Pro', NULL, NULL, NULL, 1, 3, 3,
  NULL, '2026-12-05 11:00:00', 106, 'Berlin', '50000000-0000-0000-0000-000000000001', 'Sales', 710, 'macOS Sonoma 14.5 (23F79)', NULL);
 
--- Results of the rollout-progress engine (011_Engines).
+-- Results of the rollout-progress engine (Valnonex.UEMConsole.Engines).
 CREATE TABLE "UEMDeviceRolloutProgressGeneralClass" (
   "ID" uuid PRIMARY KEY, "Expression-ObjectID" uuid NOT NULL, "Total" integer, "Installed" integer, "Progress" numeric);
 CREATE TABLE "UEMObjectRolloutProgressGeneralClass" (
