@@ -1,6 +1,6 @@
 using Valnonex.Services.Description.Contracts;
 using Valnonex.Services.WebApi.Common.OData;
-using Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs;
+using Valnonex.UEMConsole.Common.Const;
 using Valnonex.UEMConsole.Common.Models.Enums.ServiceStore;
 using Valnonex.UEMConsole.Common.Services.ServiceStore;
 using SPSComputerClassBase = Valnonex.UEMConsole.Service.Models.UEMDevice;

@@ -6,7 +6,7 @@ using System.Web.OData.Extensions;
 using System.Web.OData.Query;
 using Valnonex.Hosting.Contracts;
 using Valnonex.Persistence.Contracts;
-using Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs;
+using Valnonex.UEMConsole.Common.Const;
 using Valnonex.UEMConsole.Common.Models.Enums.ServiceStore;
 using Valnonex.UEMConsole.Common.Services.ServiceStore;
 using Valnonex.UEMConsole.Contracts.Services.Base;

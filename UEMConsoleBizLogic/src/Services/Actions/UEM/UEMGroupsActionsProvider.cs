@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Valnonex.Hosting.Contracts;
-using Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs;
+using Valnonex.UEMConsole.Common.Const;
 using Valnonex.UEMConsole.Common.Models.Enums.ServiceStore;
 using Valnonex.UEMConsole.Common.Services.ServiceStore;
 using Valnonex.UEMConsole.Contracts.Models.Actions;

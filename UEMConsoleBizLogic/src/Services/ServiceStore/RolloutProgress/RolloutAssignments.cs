@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using update4u.SPS.DataLayer;
-using Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs;
+using Valnonex.UEMConsole.Common.Const;
 using Valnonex.UEMConsole.Common.Models.Enums.ServiceStore;
 using Valnonex.UEMConsole.Common.Services.ServiceStore;
 using Valnonex.UEMConsole.Domain.Models.RolloutProgress;

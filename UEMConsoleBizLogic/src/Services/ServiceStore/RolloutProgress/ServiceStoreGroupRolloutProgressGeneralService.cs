@@ -7,7 +7,7 @@ using Valnonex.UEMConsole.Common.Services.ServiceStore;
 using Valnonex.UEMConsole.Contracts.Entities;
 using Valnonex.UEMConsole.Contracts.Services.ServiceStore.RolloutProgress;
 using Valnonex.UEMConsole.Domain.Models.RolloutProgress;
-using C = Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs.UEMGroupRolloutProgressGeneralClassColumnDefinition;
+using C = Valnonex.UEMConsole.Common.Const.UEMGroupRolloutProgressGeneralClassColumnDefinition;
 
 namespace Valnonex.UEMConsole.BizLogic.Services.ServiceStore.RolloutProgress
 {

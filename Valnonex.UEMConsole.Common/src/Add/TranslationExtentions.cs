@@ -62,8 +62,8 @@ namespace Valnonex.UEMConsole.Common.Add
                 var attribute = field.CustomAttributes.SingleOrDefault(attr => attr.AttributeType == typeof(TranslationAttribute));
                 if (attribute != null)
                 {
-                    var attributeGenericTypeArgument = (TranslationKey)attribute.ConstructorArguments[0].Value;
-                    if (value.ToLower().Equals(TranslationManager.GetTranslation(attributeGenericTypeArgument).ToLower()))
+                    var translationKey = (TranslationKey)attribute.ConstructorArguments[0].Value;
+                    if (value.ToLower().Equals(TranslationManager.GetTranslation(translationKey).ToLower()))
                     {
                         return (T)Enum.Parse(type, field.Name);
                     }
@@ -92,13 +92,13 @@ namespace Valnonex.UEMConsole.Common.Add
                 return string.Empty;
             }
 
-            var attribute = (TranslationAttribute[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(TranslationAttribute), false);
-            if (attribute.Length == 0)
+            var attributes = (TranslationAttribute[])value.GetType().GetField(value.ToString()).GetCustomAttributes(typeof(TranslationAttribute), false);
+            if (attributes.Length == 0)
             {
                 return string.Empty;
             }
 
-            return TranslationManager.GetTranslation(attribute[0].TranslationKey);
+            return TranslationManager.GetTranslation(attributes[0].TranslationKey);
         }
     }
 }

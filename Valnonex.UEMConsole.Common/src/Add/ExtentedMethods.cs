@@ -57,9 +57,9 @@ namespace Valnonex.UEMConsole.Common.Add
 
                     if (descriptionAttribute != null)
                     {
-                        var a = descriptionAttribute.ConstructorArguments[0].Value.ToString().Trim().ToLower();
+                        var description = descriptionAttribute.ConstructorArguments[0].Value.ToString().Trim().ToLower();
 
-                        if (a != null && a.Equals(value.Trim().ToLower()))
+                        if (description != null && description.Equals(value.Trim().ToLower()))
                         {
                             return (T)Enum.Parse(type, field.Name);
                         }

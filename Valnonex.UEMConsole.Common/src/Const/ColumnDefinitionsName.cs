@@ -1,4 +1,4 @@
-namespace Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs
+namespace Valnonex.UEMConsole.Common.Const
 {
     public static class SPSArticleClassBaseColumnDefinitions
     {

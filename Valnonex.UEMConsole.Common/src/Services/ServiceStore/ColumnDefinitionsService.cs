@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Valnonex.UEMConsole.Common.Const.ColumnDefinitionsName.cs;
+using Valnonex.UEMConsole.Common.Const;
 using Valnonex.UEMConsole.Common.Models.Enums.ServiceStore;
 
 namespace Valnonex.UEMConsole.Common.Services.ServiceStore
