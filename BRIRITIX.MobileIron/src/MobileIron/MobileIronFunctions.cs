@@ -18,14 +18,12 @@ namespace BRIRITIX.MobileIron
         public static String ReadJsonByNameAndValue(JsonReqObj JSONFile)
         {
             if (!GlobalConfig.ConfigIsInitialized) GlobalConfig.InitializeConfig();
-            JsonReqObj reqResponse = new JsonReqObj();
             string resultText = "";
             foreach (var dynEntry in JSONFile.HttpReqResponseBody)
             {
                 resultText = resultText + "{";
                 foreach (var entry in (JsonObject)JSONFile.HttpReqResponseBody[dynEntry.Key])
                 {
-                    string KeyName = entry.Key;
                     if (entry.Value.ContainsKey("name"))
                     {
                         string entryName = entry.Value["name"].ToString();
