@@ -46,11 +46,11 @@ namespace Valnonex.UEMConsole.Service.Controllers
         /// <param name="options"></param>
         public UEMItemsResponse<UEMDevice> GetDevices(ODataQueryOptions<UEMDevice> options = null)
         {
-            var ODataQueryOptions = new UEMDeviceODataMapper(options);
+            var odataMapper = new UEMDeviceODataMapper(options);
 
             var queryOptions = ODataService.GetQueryOptions(
-                ODataQueryOptions.WhereClause, ODataQueryOptions.OrderBy,
-                ODataQueryOptions.PagingIndex, ODataQueryOptions.PagingSize,
+                odataMapper.WhereClause, odataMapper.OrderBy,
+                odataMapper.PagingIndex, odataMapper.PagingSize,
                 true, "ID", true);
             
             IEnumerable<UEMDevice> devices = new List<UEMDevice>();
