@@ -87,8 +87,7 @@ namespace Valnonex.CustomizingInstaller.Services
                     default:
                         throw new DeployReportsException("Report doesn't exist");
                 }
-                int Value = this._csrm.UpdateReportFromFile(filePath, reportPath);
-                return Value;
+                return this._csrm.UpdateReportFromFile(filePath, reportPath);
             }
             catch (System.Web.Services.Protocols.SoapException Ex)
             {
@@ -103,7 +102,7 @@ namespace Valnonex.CustomizingInstaller.Services
         /// <param name="overwrite">Overwrite flag.</param>
         public void DeployDataSource(CustDataSourceType ds, bool overwrite)
         {
-            if ((((overwrite) && DsExists(ds.DbSourceName)) || !DsExists(ds.DbSourceName)))
+            if ((overwrite && DsExists(ds.DbSourceName)) || !DsExists(ds.DbSourceName))
             {
                 base.CreateRootDataSource(
                     ds.DbSourceName, ds.Description, ds.ConnectionType, ds.ConnectionString,
