@@ -37,12 +37,12 @@ namespace Valnonex.Common.DomainModel.Adapter
         /// <returns>new generic type object.</returns>
         public static T FromDataRow(ResolutionContext context)
         {
-            Type sourceType = context.DestinationType;
+            Type destinationType = context.DestinationType;
             DataRow sourceObject = context.SourceValue as DataRow;
             object destinationValue = context.DestinationValue;
             // The as-cast yields null when the conversion returned null, for example after a
             // MissingMethodException.
-            return FromDataRow(sourceType, sourceObject, destinationValue) as T;
+            return FromDataRow(destinationType, sourceObject, destinationValue) as T;
         }
 
         /// <summary>
