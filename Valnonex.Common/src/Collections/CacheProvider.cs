@@ -9,14 +9,12 @@ namespace Valnonex.Common.Collections
     {
         public ICollectionCache<TKey, TValue> Create<TKey, TValue>(string name) where TValue: class
         {
-            var cache = new CollectionCache<TKey, TValue>(name);
-            return cache;
+            return new CollectionCache<TKey, TValue>(name);
         }
 
         public ICollectionCache<TKey, TValue> Create<TKey, TValue>(string name, int cacheLifeTime) where TValue : class
         {
-            var cache = new CollectionCache<TKey, TValue>(name, cacheLifeTime);
-            return cache;
+            return new CollectionCache<TKey, TValue>(name, cacheLifeTime);
         }
     }
 }
