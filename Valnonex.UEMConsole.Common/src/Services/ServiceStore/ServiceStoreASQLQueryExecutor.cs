@@ -9,8 +9,7 @@ namespace Valnonex.UEMConsole.Common.Services.ServiceStore
         {
             var classId = SPSDataEngineSchemaReader.ClassGetIDFromName(container.BaseClass);
             var rowResult = FragmentRequestBase.SimpleLoad(classId, container.ColumnClause, container.WhereClause);
-            var mappedItems = container.MapRows(rowResult.Rows);
-            return mappedItems;
+            return container.MapRows(rowResult.Rows);
         }
     }
 }
