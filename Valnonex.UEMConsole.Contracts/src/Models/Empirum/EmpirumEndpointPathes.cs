@@ -20,8 +20,7 @@ namespace Valnonex.UEMConsole.Contracts.Models.Empirum
         {
             get
             {
-                string result = Url + @"Services/Valnonex.Empirum.PLF.EmpirumAPI.Service.CoreService/CoreService";
-                return result;
+                return Url + @"Services/Valnonex.Empirum.PLF.EmpirumAPI.Service.CoreService/CoreService";
             }
         }
 
@@ -61,8 +60,7 @@ namespace Valnonex.UEMConsole.Contracts.Models.Empirum
             if (!string.IsNullOrEmpty(validationResult))
                 throw new Exception(validationResult);
 
-            var result = new EmpirumEndpointPathes(uemSettings);
-            return result;
+            return new EmpirumEndpointPathes(uemSettings);
 
         }
     }
