@@ -41,8 +41,7 @@ namespace Valnonex.UEMConsole.Service.Controllers
         [Route("GetLogPath/{deviceObjId}")]
         public string GetLogPath(Guid deviceObjId)
         {
-            string result = _ewcService.GetDeviceLogPath(deviceObjId.ToString());
-            return result;
+            return _ewcService.GetDeviceLogPath(deviceObjId.ToString());
         }
 
         #endregion Endpoints (public)

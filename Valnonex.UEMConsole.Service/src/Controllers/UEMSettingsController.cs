@@ -24,8 +24,7 @@ namespace Valnonex.UEMConsole.Service.Controllers
         [Route("GetUEMConsoleVersion")]
         public string GetUEMConsoleVersion()
         {
-            var result = BuildInfo.BuildDateUtc.ToString("yyyy-MM-dd");
-            return result;
+            return BuildInfo.BuildDateUtc.ToString("yyyy-MM-dd");
         }
 
         #endregion Endpoints (public)
