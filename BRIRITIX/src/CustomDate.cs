@@ -13,20 +13,20 @@ namespace BRIRITIX
             try
             {
                 string[] splitSignFirst = new[] { " ", "\t" };
-                string[] ldt_1 = CustomString.String_split(localDateTime, splitSignFirst); // ldt_1[0] -> Date; ldt_1[1] -> Time
+                string[] dateAndTime = CustomString.String_split(localDateTime, splitSignFirst); // dateAndTime[0] -> Date; dateAndTime[1] -> Time
 
-                string date = ldt_1[0].Trim(); // Date Value
-                string time = ldt_1[1].Trim(); // Time Value
-                string[] ldt_2;
+                string date = dateAndTime[0].Trim(); // Date Value
+                string time = dateAndTime[1].Trim(); // Time Value
+                string[] dateParts;
 
                 splitSignFirst[0] = ".";
-                ldt_2 = CustomString.String_split(date, splitSignFirst); // ldt_2[0] -> DD; ldt_2[1] -> MM; ldt_2[2] -> YYYY
+                dateParts = CustomString.String_split(date, splitSignFirst); // dateParts[0] -> DD; dateParts[1] -> MM; dateParts[2] -> YYYY
 
-                date = ldt_2[2] + "-" + ldt_2[1] + "-" + ldt_2[0]; // YYYY-MM-DD
+                date = dateParts[2] + "-" + dateParts[1] + "-" + dateParts[0]; // YYYY-MM-DD
 
                 if (Format == "u")
                 {
-                    localDateTime = ldt_2[0] + "/" + ldt_2[1] + "/" + ldt_2[2] + " " + time; // DateTime-Format DD/MM/YYYY hh:mm:ss
+                    localDateTime = dateParts[0] + "/" + dateParts[1] + "/" + dateParts[2] + " " + time; // DateTime-Format DD/MM/YYYY hh:mm:ss
                 }
                 else if (Format == "d")
                 {

@@ -48,9 +48,9 @@ namespace BRIRITIX
                     dbNr = 0;
 
             string  line = string.Empty,
-                    sString1 = string.Empty,
-                    sString2 = string.Empty,
-                    sTempString = string.Empty;
+                    settingName = string.Empty,
+                    settingValue = string.Empty,
+                    valuePart = string.Empty;
 
             SPSConfigFilePath = M42InstallationDirectory + @"\bin\SPS.config";
 
@@ -68,24 +68,24 @@ namespace BRIRITIX
                 {
                     if (line.Contains("=\""))
                     {
-                        sString1 = "";
-                        sString2 = "";
+                        settingName = "";
+                        settingValue = "";
                         splittedSmall = CustomString.String_split(line.TrimStart(), splitSignFirst);
-                        sString1 = splittedSmall[0];
+                        settingName = splittedSmall[0];
 
                         for (int i = 1; i < splittedSmall.Length; i++)
                         {
-                            sTempString = splittedSmall[i] + "=\"";
-                            sString2 += sTempString;
+                            valuePart = splittedSmall[i] + "=\"";
+                            settingValue += valuePart;
                         }
 
-                        sString2 = CustomString.String_split(sString2, splitSignSecond)[0];
+                        settingValue = CustomString.String_split(settingValue, splitSignSecond)[0];
 
-                        switch (sString1)
+                        switch (settingName)
                         {
                             case "databaseConnectString":
-                                splittedSmall = CustomString.String_split(sString2, splitSignThird);
-                                SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(sString2);
+                                splittedSmall = CustomString.String_split(settingValue, splitSignThird);
+                                SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(settingValue);
 
                                 switch (dbNr)
                                 {
@@ -110,7 +110,7 @@ namespace BRIRITIX
                                             }
                                         }
 
-                                        M42SQLDBConnectionStringProduction = sString2.ToString();
+                                        M42SQLDBConnectionStringProduction = settingValue;
                                         break;
                                     case 1:
                                         for (int i = 0; i < splittedSmall.Length; i++)
@@ -133,7 +133,7 @@ namespace BRIRITIX
                                             }
                                         }
 
-                                        M42SQLDBConnectionStringArchive = sString2.ToString();
+                                        M42SQLDBConnectionStringArchive = settingValue;
                                         break;
                                 }
                                 break;
@@ -141,19 +141,19 @@ namespace BRIRITIX
                                 switch (dbNr)
                                 {
                                     case 0:
-                                        if (sString2 == "SQLServer")
+                                        if (settingValue == "SQLServer")
                                         {
-                                            sString2 = "System.Data.SqlClient";
+                                            settingValue = "System.Data.SqlClient";
                                         }
-                                        M42SQLDBProviderProduction = sString2;
+                                        M42SQLDBProviderProduction = settingValue;
                                         break;
                                     case 1:
-                                        if (sString2 == "SQLServer")
+                                        if (settingValue == "SQLServer")
                                         {
-                                            sString2 = "System.Data.SqlClient";
+                                            settingValue = "System.Data.SqlClient";
                                         }
 
-                                        M42SQLDBProviderArchive = sString2;
+                                        M42SQLDBProviderArchive = settingValue;
                                         dbNr++;
                                         break;
                                 }
@@ -161,42 +161,42 @@ namespace BRIRITIX
                             case "serviceAccount":
                                 if (dbNr == 0)
                                 {
-                                    M42ServiceAccountUser = sString2;
+                                    M42ServiceAccountUser = settingValue;
                                 }
                                 break;
                             case "productVersion":
                                 if (dbNr == 0)
                                 {
-                                    M42ProductVersion = sString2;
+                                    M42ProductVersion = settingValue;
                                 }
                                 break;
                             case "MDMStagingDB":
                                 if (dbNr == 0)
                                 {
-                                    M42SQLDBMDMStaging = sString2;
+                                    M42SQLDBMDMStaging = settingValue;
                                 }
                                 break;
                             case "SCCMStagingDB":
                                 if (dbNr == 0)
                                 {
-                                    M42SQLDBSCCMStaging = sString2;
+                                    M42SQLDBSCCMStaging = settingValue;
                                 }
                                 break;
                             case "EmpirumStagingDB":
                                 if (dbNr == 0)
                                 {
-                                    M42SQLDBEmpirumStaging = sString2;
+                                    M42SQLDBEmpirumStaging = settingValue;
                                 }
                                 break;
                             case "ADStagingDB":
                                 if (dbNr == 0)
                                 {
-                                    M42SQLDBADStaging = sString2;
+                                    M42SQLDBADStaging = settingValue;
                                     dbNr++;
                                 }
                                 break;
                             case "installationID":
-                                M42InstallationID = sString2;
+                                M42InstallationID = settingValue;
                                 break;
                             default:
                                 break;
