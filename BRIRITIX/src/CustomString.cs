@@ -186,9 +186,7 @@ namespace BRIRITIX
         public static string GenerateRandomString(int GeneratedStringMinLength, int GeneratedStringMaxLength, bool UseSmallLetters, bool UseBigLetters, bool UseNumbers, bool UseSpecialSigns)
         {
             int stringlen = SecureNext(GeneratedStringMinLength, GeneratedStringMaxLength);
-            string RETVAL = GenerateString(stringlen, UseSmallLetters, UseBigLetters, UseNumbers, UseSpecialSigns);
-
-            return RETVAL;
+            return GenerateString(stringlen, UseSmallLetters, UseBigLetters, UseNumbers, UseSpecialSigns);
         }
 
         private static int SecureNext(int minValue, int maxValue)
@@ -288,8 +286,8 @@ namespace BRIRITIX
 
             while (RandomString.Length < StringLen)
             {
-                int MyArraySize = SecureNext(0, totalLen);
-                Str = charArray[MyArraySize].ToString();
+                int randomIndex = SecureNext(0, totalLen);
+                Str = charArray[randomIndex].ToString();
                 RandomString = RandomString + Str;
             }
 
@@ -298,9 +296,7 @@ namespace BRIRITIX
 
         public static bool IsNumInString(string CustomString)
         {
-            bool Itis = CustomString.Any(char.IsDigit);
-
-            return Itis;
+            return CustomString.Any(char.IsDigit);
         }
 
         public static string[] String_split(string CustomString, string[] split_separatators)
@@ -348,14 +344,14 @@ namespace BRIRITIX
             string[] CstrSplit = String_split(CustomString, splitSignFirst);
             CustomString = "";
 
-            string Faktor;
+            string word;
 
             for (int i = 0; i < CstrSplit.Length; i++)
             {
-                Faktor = CstrSplit[i].Substring(0, 1).ToUpper();
-                Faktor += CstrSplit[i].Substring(1, CstrSplit[i].Length-1).ToLower();
+                word = CstrSplit[i].Substring(0, 1).ToUpper();
+                word += CstrSplit[i].Substring(1, CstrSplit[i].Length-1).ToLower();
 
-                CustomString += Faktor;
+                CustomString += word;
             }
                        
             CustomString = CustomString.Replace("'","");
@@ -376,10 +372,10 @@ namespace BRIRITIX
             string[] retval;
             for (int i = 0; i < CstrSplit.Length; i++)
             {
-                string Faktor = CstrSplit[i].ToLower();
-                retval = String_split(Faktor, splitSignSecond);
+                string word = CstrSplit[i].ToLower();
+                retval = String_split(word, splitSignSecond);
 
-                if(Faktor.Contains(","))
+                if(word.Contains(","))
                 {
                     CustomString = CustomString + retval.FirstOrDefault() + ",";
                 }
