@@ -43,7 +43,7 @@ namespace BRIRITIX
 
             var request = (HttpWebRequest)WebRequest.Create(CProtocol + "://" + CGateway_DNSName + "/api.php?mode=number&username=" + CGateway_User + "&password=" + CGateway_Password + "&to=" + CRecipient_Phonenumber + "&text=" + CSMSText);
             var response = (HttpWebResponse)request.GetResponse();
-            string Response = response.StatusDescription.ToString();
+            string Response = response.StatusDescription;
             response.Close();
 
             GatewayResponse.Set(context, Response);
