@@ -100,8 +100,8 @@ namespace Valnonex.CustomizingInstaller
             foreach (object i in ic.Items)
             {
                 //Get the TreeViewItem associated with the iterated object model
-                TreeViewItem tvi2 = ic.ItemContainerGenerator.ContainerFromItem(i) as TreeViewItem;
-                tvi = FindTviFromObjectRecursive(tvi2, o);
+                TreeViewItem childTvi = ic.ItemContainerGenerator.ContainerFromItem(i) as TreeViewItem;
+                tvi = FindTviFromObjectRecursive(childTvi, o);
                 if (tvi != null)
                     return tvi;
             }
