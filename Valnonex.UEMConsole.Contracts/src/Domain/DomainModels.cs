@@ -1,5 +1,5 @@
 // Domain models of the UEM console that the contracts, the service and the engine name; members are
-// the ones that their callers and the AutoMapper maps of the service (012, by member name) read.
+// the ones that their callers and the AutoMapper maps of the service (Valnonex.UEMConsole.Service, by member name) read.
 using System;
 using System.Collections.Generic;
 using Valnonex.UEMConsole.Domain.Models.Enums;
